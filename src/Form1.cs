@@ -70,7 +70,7 @@ namespace Schedule_in_PC
 		public  static byte[]	Table1, Table2;
 		private const int		RECVBUFFSIZE	= 4096;
 		private const int		CRCTABLESIZE	= 256;
-		private const int		POLY_CRC16		= 0xA001;
+		public  const int		POLY_CRC16		= 0xA001;
 		private const int		SENDBUFFSIZE	= 2000;
 		private const int		PORTNUM			= 49495;
 		public  static AutoResetEvent Progress_Changed = new AutoResetEvent(false);
@@ -2049,6 +2049,63 @@ namespace Schedule_in_PC
 			}
 
 			return HaveErr;
+		}
+
+		/// <summary>
+		/// Checks one season's day types against each other and its special dates against the
+		/// season. A pair of day types sharing a weekday is flagged once, on the lower-numbered one.
+		/// </summary>
+		private bool Error_Day_To_Day(int sch, int sea)
+		{
+			bool HaveErr = false;
+			Season season = schedule[sch].m_Season[sea];
+			for (int i = 0; i < 3; i++)
+			{
+				for (int j = i + 1; j < 3; j++)
+				{
+					if (!season.m_Day[i].m_bTotalEnable || !season.m_Day[j].m_bTotalEnable) continue;
+					string shared = "";
+					for (int d = 0; d < 7; d++)
+						if (season.m_Day[i].m_bCheck_Day[d] && season.m_Day[j].m_bCheck_Day[d])
+							shared += (shared.Length == 0 ? "" : ", ") + Day_String((day7)d);
+					if (shared.Length == 0) continue;
+					HaveErr = season.m_Day[i].m_bOverlapWith[j] = true;
+					season.m_Day[i].ErrMsg[j] = "[" + Target.m_Day_name[i] + "] overlaps [" + Target.m_Day_name[j] + "] on [" + shared + "].";
+				}
+			}
+
+			Special_Day sd = season.m_Special_Day;
+			if (!sd.m_bTotalEnable) return HaveErr;
+			for (int i = 0; i < MaxDateNum; i++)
+			{
+				if (!sd.m_bDate_modified[i]) continue;
+				// Season 0 has no range. An every-year season compares month and day only, and one
+				// whose To comes before its From runs across the year end.
+				if (sea != 0)
+				{
+					bool before = Date_Smaller(sd.m_Date[i], season.m_Date_From, !season.m_bEveryYear);
+					bool after = Date_Smaller(season.m_Date_To, sd.m_Date[i], !season.m_bEveryYear);
+					if (season.m_bEveryYear && Date_Smaller(season.m_Date_To, season.m_Date_From, false))
+						sd.m_bDate_Out_Of_Range[i] = before && after;
+					else
+						sd.m_bDate_Out_Of_Range[i] = before || after;
+					// Generate_Err_Msg reports an out-of-range date only when it is checked.
+					HaveErr |= sd.m_bDate_Out_Of_Range[i] && sd.m_bCheck_Date[i];
+				}
+
+				// A date already in a group starts none; the first of a group numbers the rest.
+				if (sd.m_iRepeat_Num[i] != 0) continue;
+				for (int k = i + 1; k < MaxDateNum; k++)
+				{
+					if (sd.m_bDate_modified[k] && Date_Eq(sd.m_Date[i], sd.m_Date[k], !season.m_bEveryYear))
+					{
+						if (sd.m_iRepeat_Num[i] == 0) sd.m_iRepeat_Num[i] = ++sd.m_iRepeat_Kind;
+						sd.m_iRepeat_Num[k] = sd.m_iRepeat_Num[i];
+					}
+				}
+			}
+			sd.m_bDate_Repeat = sd.m_iRepeat_Kind > 0;
+			return HaveErr || sd.m_bDate_Repeat;
 		}
 
 		private bool Error_Season_To_Season(int sch)
