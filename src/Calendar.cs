@@ -12,7 +12,7 @@ namespace Schedule_in_PC
     {
         public DateTime for_return;
 
-        private MonthCalendar monthCalendar1;
+        private DateTimePicker dateTimePicker1;
         private Button Btn_OK;
         private Button Btn_Cancel;
 
@@ -23,44 +23,47 @@ namespace Schedule_in_PC
 
         public Calendar(DateTime selected) : this()
         {
-            monthCalendar1.SetDate(selected);
+            dateTimePicker1.Value = selected;
         }
 
         public Calendar(DateTime min, DateTime max) : this()
         {
-            monthCalendar1.MinDate = min;
-            monthCalendar1.MaxDate = max;
+            dateTimePicker1.MinDate = min;
+            dateTimePicker1.MaxDate = max;
         }
 
         public Calendar(DateTime min, DateTime max, DateTime selected) : this(min, max)
         {
             // A date outside the range (a season whose dates changed since) is not preselected.
-            if (selected >= min && selected <= max) monthCalendar1.SetDate(selected);
+            if (selected >= min && selected <= max) dateTimePicker1.Value = selected;
         }
 
         private void Btn_OK_Click(object sender, EventArgs e)
         {
-            for_return = monthCalendar1.SelectionStart.Date;
+            for_return = dateTimePicker1.Value.Date;
             this.DialogResult = DialogResult.OK;
         }
 
         private void InitializeComponent()
         {
-            this.monthCalendar1 = new MonthCalendar();
+            this.dateTimePicker1 = new DateTimePicker();
             this.Btn_OK = new Button();
             this.Btn_Cancel = new Button();
             this.SuspendLayout();
             // 
-            // monthCalendar1
+            // dateTimePicker1
             // 
-            this.monthCalendar1.Location = new Point(10, 10);
-            this.monthCalendar1.MaxSelectionCount = 1;
-            this.monthCalendar1.Name = "monthCalendar1";
-            this.monthCalendar1.TabIndex = 0;
+            this.dateTimePicker1.CustomFormat = "yyyy/MM/dd";
+            this.dateTimePicker1.Format = DateTimePickerFormat.Custom;
+            this.dateTimePicker1.Location = new Point(20, 15);
+            this.dateTimePicker1.Name = "dateTimePicker1";
+            this.dateTimePicker1.ShowUpDown = true;
+            this.dateTimePicker1.Size = new Size(190, 22);
+            this.dateTimePicker1.TabIndex = 0;
             // 
             // Btn_OK
             // 
-            this.Btn_OK.Location = new Point(20, 190);
+            this.Btn_OK.Location = new Point(20, 55);
             this.Btn_OK.Name = "Btn_OK";
             this.Btn_OK.Size = new Size(80, 28);
             this.Btn_OK.TabIndex = 1;
@@ -70,7 +73,7 @@ namespace Schedule_in_PC
             // Btn_Cancel
             // 
             this.Btn_Cancel.DialogResult = DialogResult.Cancel;
-            this.Btn_Cancel.Location = new Point(130, 190);
+            this.Btn_Cancel.Location = new Point(130, 55);
             this.Btn_Cancel.Name = "Btn_Cancel";
             this.Btn_Cancel.Size = new Size(80, 28);
             this.Btn_Cancel.TabIndex = 2;
@@ -80,8 +83,8 @@ namespace Schedule_in_PC
             // 
             this.AcceptButton = this.Btn_OK;
             this.CancelButton = this.Btn_Cancel;
-            this.ClientSize = new Size(230, 230);
-            this.Controls.Add(this.monthCalendar1);
+            this.ClientSize = new Size(230, 95);
+            this.Controls.Add(this.dateTimePicker1);
             this.Controls.Add(this.Btn_OK);
             this.Controls.Add(this.Btn_Cancel);
             this.FormBorderStyle = FormBorderStyle.FixedDialog;

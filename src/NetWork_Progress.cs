@@ -31,10 +31,11 @@ namespace Schedule_in_PC
             this.progressBar1.Minimum = 0;
 
             // The worker starts only with this constructor; the parameterless one shows a static
-            // dialog.
+            // dialog. It starts once the form is loaded, since it calls the form through Invoke,
+            // which needs the window handle.
             t = new Thread(Set_Progress_Status); 
             t.IsBackground = true;
-            t.Start();
+            this.Load += delegate { t.Start(); };
         }
 
         private void NetWork_Progress_FormClosing(object sender, FormClosingEventArgs e)
@@ -66,7 +67,7 @@ namespace Schedule_in_PC
                     // transfer, so the dialog closes.
                     if(tmp_bt == Form1.SendBytes)
                     {
-                        threadFunc1();
+                        this.BeginInvoke(threadFunc1);
                         return;
                     }
                     tmp_bt = (int)Form1.SendBytes;
@@ -78,19 +79,20 @@ namespace Schedule_in_PC
                 {
                     if(tmp_bt == Form1.RecvBytes)
                     {
-                        threadFunc1();
+                        this.BeginInvoke(threadFunc1);
                         return;
                     }
                     tmp_bt = (int)Form1.RecvBytes;
                     percentage = (int)(((float)(Form1.RecvBytes) / (float)Form1.TotalSize) * 100);
                 }
 
-                threadFunc2(percentage);
-                // Runs on the worker thread, not through Invoke.
-                label1.Text = Convert.ToString(percentage) + " %";
+                // The form's controls are touched only on the form's own thread, through Invoke.
+                // Closing is posted with BeginInvoke, so the worker has ended when
+                // NetWork_Progress_FormClosing joins it.
+                this.Invoke(threadFunc2, percentage);
             } while(percentage != 100);
 
-            threadFunc1();
+            this.BeginInvoke(threadFunc1);
         }
 
         void ForClose()
@@ -100,6 +102,7 @@ namespace Schedule_in_PC
         void ForSetProgressbar(int val)
         {
             progressBar1.Value = val;
+            label1.Text = Convert.ToString(val) + " %";
         }
 
         protected override void Dispose(bool disposing)
@@ -144,6 +147,7 @@ namespace Schedule_in_PC
             this.Name = "NetWork_Progress";
             this.StartPosition = FormStartPosition.CenterParent;
             this.Text = "NetWork_Progress";
+            this.FormClosing += new FormClosingEventHandler(this.NetWork_Progress_FormClosing);
             this.ResumeLayout(false);
             this.PerformLayout();
         }
