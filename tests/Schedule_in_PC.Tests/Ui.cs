@@ -44,17 +44,23 @@ namespace Schedule_in_PC.Tests
         }
 
         /// <summary>
-        /// Hands the first new dialog to the first queued step. The step's action runs from the
-        /// dialog's message loop, not from the timer, so that it may open further dialogs.
+        /// Hands the first new dialog to the first queued step; a dialog that is not the step's
+        /// own is cancelled and noted, so that a test fails instead of waiting. The step's action
+        /// runs from the dialog's message loop, not from the timer, so that it may open further
+        /// dialogs.
         /// </summary>
         static void Step()
         {
             foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
             {
-                if (form is Form1 || !form.Visible || Seen.Contains(form) || steps.Count == 0) continue;
-                Action act = steps[0](form);
-                if (act == null) continue;
-                steps.RemoveAt(0);
+                if (!form.Modal || !form.Visible || Seen.Contains(form)) continue;
+                Action act = steps.Count > 0 ? steps[0](form) : null;
+                if (act != null) steps.RemoveAt(0);
+                else
+                {
+                    Messages.Add("Unanswered " + form.GetType().Name);
+                    act = () => form.DialogResult = DialogResult.Cancel;
+                }
                 Seen.Add(form);
                 form.BeginInvoke(act);
                 return;
