@@ -62,10 +62,12 @@ namespace Schedule_in_PC
                 socket.Connect(IPandPort);
                 socket.Receive(buffer, buffer.Length, SocketFlags.None);
                 byte[] Prev = { (byte)request, (byte)(request >> 8), (byte)(request >> 16), (byte)(request >> 24), 0, 0 };
-                byte[] preReq = {	(byte)Uint32Pwd, (byte)(Uint32Pwd >> 8), buffer[0],
-                                    Prev[0], Prev[1], Prev[2], Prev[3],
-                                    buffer[1], buffer[2], buffer[3],
-                                    (byte)(Uint32Pwd >> 16), (byte)(Uint32Pwd >> 24)			};
+                // The handshake block of the transfers: password, size field and the four bytes the
+                // controller sent on connecting, interleaved.
+                byte[] preReq = { (byte)Uint32Pwd, (byte)(Uint32Pwd >> 8), buffer[0],
+                                  Prev[0], Prev[1], Prev[2], Prev[3],
+                                  buffer[1], buffer[2], buffer[3],
+                                  (byte)(Uint32Pwd >> 16), (byte)(Uint32Pwd >> 24) };
                 CRC.Check_Sum(preReq.Length, preReq, out Prev[4], out Prev[5]);
                 socket.Send(Prev, Prev.Length, SocketFlags.None);
                 if (time != null) socket.Send(time, time.Length, SocketFlags.None);

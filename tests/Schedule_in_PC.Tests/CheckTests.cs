@@ -10,17 +10,8 @@ namespace Schedule_in_PC.Tests
     /// Save refuses settings whose day types, special dates or seasons clash, lists why, and
     /// saves them once mended.
     /// </summary>
-    public class CheckTests : IDisposable
+    public class CheckTests : Form1Test
     {
-        readonly Form1 form = Ui.Start();
-        readonly string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".txt");
-
-        public void Dispose()
-        {
-            Ui.Close(form);
-            File.Delete(file);
-        }
-
         /// <summary>Target 1 enabled with one enabled season whose normal day runs on Sunday.</summary>
         Season Enabled_season(int sea)
         {

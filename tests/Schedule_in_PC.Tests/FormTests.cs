@@ -6,17 +6,8 @@ using Xunit;
 
 namespace Schedule_in_PC.Tests
 {
-    public class FormTests : IDisposable
+    public class FormTests : Form1Test
     {
-        readonly Form1 form = Ui.Start();
-        readonly string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".txt");
-
-        public void Dispose()
-        {
-            Ui.Close(form);
-            File.Delete(file);
-        }
-
         Button[] Targets { get { return Ui.Get<Button[]>(form, "Btn_Target"); } }
 
         [Fact]

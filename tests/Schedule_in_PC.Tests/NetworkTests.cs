@@ -25,23 +25,15 @@ namespace Schedule_in_PC.Tests
     }
 
     /// <summary>Send, Get and time synchronization, through Form1's own threads.</summary>
-    public class NetworkTests : IClassFixture<StandIn>, IDisposable
+    public class NetworkTests : Form1Test, IClassFixture<StandIn>
     {
         readonly Controller pac;
-        Form1 form = Ui.Start();
-        readonly string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".txt");
 
         public NetworkTests(StandIn standIn)
         {
             pac = standIn.Pac;
             pac.Settings = null;
             pac.ClockOffset = TimeSpan.Zero;
-        }
-
-        public void Dispose()
-        {
-            Ui.Close(form);
-            File.Delete(file);
         }
 
         string Last_message()

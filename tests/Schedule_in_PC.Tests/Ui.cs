@@ -11,6 +11,19 @@ using Xunit;
 
 namespace Schedule_in_PC.Tests
 {
+    /// <summary>A test with Form1 started, and a file of its own to save and open.</summary>
+    public abstract class Form1Test : IDisposable
+    {
+        protected Form1 form = Ui.Start();
+        protected readonly string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid() + ".txt");
+
+        public void Dispose()
+        {
+            Ui.Close(form);
+            System.IO.File.Delete(file);
+        }
+    }
+
     /// <summary>
     /// Drives Form1 as a user would: its handlers are called as its buttons call them, and the
     /// modal dialogs they open are answered, in order, by the steps queued with Answer.
