@@ -2329,7 +2329,7 @@ namespace Schedule_in_PC
 												}
 											}
 										}
-										HaveErr = schedule[sch].m_Season[i].m_bOverlapWith[index_j] = schedule[sch].m_Season[j].m_bOverlapWith[index_i] = Calc;
+										HaveErr |= schedule[sch].m_Season[i].m_bOverlapWith[index_j] = schedule[sch].m_Season[j].m_bOverlapWith[index_i] = Calc;
 									}
 								}
 								else if (!Date_Smaller(To, Every_From, false) && !Date_Smaller(Every_To, From, false)) // disp
@@ -2338,7 +2338,7 @@ namespace Schedule_in_PC
 								}
 								else
 								{
-									HaveErr = schedule[sch].m_Season[i].m_bOverlapWith[index_j] = schedule[sch].m_Season[j].m_bOverlapWith[index_i] = false;
+									schedule[sch].m_Season[i].m_bOverlapWith[index_j] = schedule[sch].m_Season[j].m_bOverlapWith[index_i] = false;
 								}
 							}
 						}

@@ -101,6 +101,23 @@ namespace Schedule_in_PC.Tests
         }
 
         [Fact]
+        public void Overlapping_seasons_stay_refused_when_a_later_pair_with_an_every_year_season_does_not_overlap()
+        {
+            Season first = Enabled_season(1), second = Enabled_season(2), every = Enabled_season(3);
+            first.m_Date_From = new DateTime(2027, 1, 1);
+            first.m_Date_To = new DateTime(2027, 3, 31);
+            second.m_Date_From = new DateTime(2027, 3, 1);
+            second.m_Date_To = new DateTime(2027, 5, 31);
+            every.m_bEveryYear = true;
+            every.m_Date_From = new DateTime(2027, 6, 1);
+            every.m_Date_To = new DateTime(2027, 8, 31);
+            Assert.Contains("[Season 1] overlaps the period of [Season 2].", Refused());
+
+            second.m_Date_From = new DateTime(2027, 4, 1);
+            Saved();
+        }
+
+        [Fact]
         public void Special_dates_on_one_day_are_refused_as_groups()
         {
             Season season = Enabled_season(1);
