@@ -1550,13 +1550,13 @@ namespace Schedule_in_PC
 			Read_FileToBuffer();
 			try
 			{
-				// Any parse failure resets all targets to defaults through
-				// Read_File_Exception_Routine, so a bad file never leaves half-loaded settings.
+				// On any parse failure Read_Total resets all targets to defaults through
+				// Read_File_Exception_Routine and then throws, so a bad file never leaves
+				// half-loaded settings.
 				Read_Total();
 			}
 			catch (Exception)
 			{
-				Read_File_Exception_Routine();
 				return;
 			}
 
@@ -1577,7 +1577,7 @@ namespace Schedule_in_PC
 			catch (Exception)
 			{
 				Read_File_Exception_Routine();
-				return;
+				throw;
 			}
 			Title = System.Text.Encoding.Default.GetString(title, 0, title.Length);
 			// Total Enable
@@ -1588,7 +1588,7 @@ namespace Schedule_in_PC
 			catch (Exception)
 			{
 				Read_File_Exception_Routine();
-				return;
+				throw;
 			}
 			int schedule_num = 0;
 			for (int i = 0; i < title.Length; i++)
@@ -1607,7 +1607,7 @@ namespace Schedule_in_PC
 				catch (Exception)
 				{
 					Read_File_Exception_Routine();
-					return;
+					throw;
 				}
 			}
 			Text_Title.Text = Title;
@@ -3702,20 +3702,35 @@ namespace Schedule_in_PC
 					if (Right)
 					{
 						// Recv file success
-						//Transfer to B_buf
-						if (b_buf.Length < FileSize) b_buf = new byte[FileSize];
-						Clear_ByteBuffer();
-						for (int i = 0; i < FileSize; i++)
-						{
-							b_buf[i] = m_TotalSendBuffer[i];
-						}
-						Read_Total();
-						Refresh_Target_State();
-						Clear_ByteBuffer();
-						m_bModified = false;
 						// Network_Thread_Finished is set only when the fetch started from the
-						// first page. That is the only case where Btn_GetFile_Click waits on it.
+						// first page. That is the only case where Btn_GetFile_Click waits on it,
+						// so it is released before the file is read on the UI thread below.
 						if (g_ScreenState == ScreenState.First_Page) Network_Thread_Finished.Set();
+						try
+						{
+							// Read_Total and Refresh_Target_State set the form's controls, so the
+							// file is read on the form's own thread.
+							this.Invoke(new MethodInvoker(delegate
+							{
+								//Transfer to B_buf
+								if (b_buf.Length < FileSize) b_buf = new byte[FileSize];
+								Clear_ByteBuffer();
+								for (int i = 0; i < FileSize; i++)
+								{
+									b_buf[i] = m_TotalSendBuffer[i];
+								}
+								Read_Total();
+								Refresh_Target_State();
+								Clear_ByteBuffer();
+								m_bModified = false;
+							}));
+						}
+						catch (Exception)
+						{
+							// Read_Total has already said "File format error" and reset the targets.
+							this.Invoke(MyDelegate, new object[] { false, "Receive file error." });
+							return;
+						}
 						this.Invoke(MyDelegate, new object[] { false, "Receive file success." });
 						return;
 					}
@@ -3733,11 +3748,16 @@ namespace Schedule_in_PC
 					try
 					{
 						// The receive length is limited to SENDBUFFSIZE and to the space left in
-						// m_TotalSendBuffer, so a reply can never write past TotalSize.
-						RecvBytes += (uint)m_Socket_Recv.Receive(m_TotalSendBuffer, (int)RecvBytes, (int)((m_TotalSendBuffer.Length - RecvBytes) >= SENDBUFFSIZE ? SENDBUFFSIZE : (m_TotalSendBuffer.Length - RecvBytes)), SocketFlags.None);
+						// m_TotalSendBuffer, so a reply can never write past TotalSize. A receive of
+						// 0 bytes means the controller closed the connection before all arrived.
+						m_RecvLength = m_Socket_Recv.Receive(m_TotalSendBuffer, (int)RecvBytes, (int)((m_TotalSendBuffer.Length - RecvBytes) >= SENDBUFFSIZE ? SENDBUFFSIZE : (m_TotalSendBuffer.Length - RecvBytes)), SocketFlags.None);
+						if (m_RecvLength == 0) throw new SocketException((int)SocketError.ConnectionReset);
+						RecvBytes += (uint)m_RecvLength;
 					}
 					catch (SocketException)
 					{
+						// Wakes the progress window so it closes, as a failed send does.
+						Progress_Changed.Set();
 						if (g_ScreenState == ScreenState.First_Page) Network_Thread_Finished.Set();
 						this.Invoke(MyDelegate, new object[] { false, "Receive file error." });
 						return;

@@ -2,6 +2,8 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Net.Sockets;
+using System.Threading;
 using System.Windows.Forms;
 using PAC_StandIn;
 using Xunit;
@@ -53,10 +55,13 @@ namespace Schedule_in_PC.Tests
             Ui.Click(form, "Btn_SendFile_Click");
         }
 
+        int titleThread;
+
         void Get(string pwd)
         {
             Ui.Close(form);
             form = Ui.Start();
+            Ui.Find<TextBox>(form, "Text_Title").TextChanged += delegate { titleThread = Thread.CurrentThread.ManagedThreadId; };
             Ui.Answer(Ui.Controller("127.0.0.1", pwd, false), Ui.Reply(DialogResult.OK));
             Ui.Click(form, "Btn_GetFile_Click");
         }
@@ -72,7 +77,38 @@ namespace Schedule_in_PC.Tests
             Assert.Equal("Receive file success.", Last_message());
             Assert.Equal(77, Form1.schedule[3].m_iInteger);
             Assert.Equal("Sent", Ui.Find<TextBox>(form, "Text_Title").Text);
+            Assert.Equal(Thread.CurrentThread.ManagedThreadId, titleThread);
             Assert.True(Ui.Get<Button[]>(form, "Btn_Target")[9].Visible);
+        }
+
+        [Fact]
+        public void A_Get_that_the_controller_cuts_short_fails()
+        {
+            pac.Stop();
+            TcpListener peer = new TcpListener(IPAddress.Loopback, 49495);
+            peer.Start();
+            new Thread(() =>
+            {
+                using (TcpClient client = peer.AcceptTcpClient())
+                {
+                    NetworkStream stream = client.GetStream();
+                    stream.Write(new byte[4], 0, 4);
+                    stream.Read(new byte[6], 0, 6);
+                    stream.Write(BitConverter.GetBytes(5000), 0, 4);
+                }
+            }) { IsBackground = true }.Start();
+            try
+            {
+                Ui.Click(form, "Btn_New_Click");
+                Ui.Answer(Ui.Controller("127.0.0.1", "1234", false), Ui.Reply(DialogResult.OK));
+                Ui.Click(form, "Btn_GetFile_Click");
+                Assert.Equal("Receive file error.", Last_message());
+            }
+            finally
+            {
+                peer.Stop();
+                pac.Start();
+            }
         }
 
         [Fact]
