@@ -10,6 +10,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Threading;
 using System.Reflection;
+using System.Globalization;
 using ToolHelpApi;
 
 namespace Schedule_in_PC
@@ -1312,7 +1313,7 @@ namespace Schedule_in_PC
 			b_buf[pos_to_write++] = (schedule[sch_index].m_bBoolean ? (byte)'1' : (byte)'0');
 			b_buf[pos_to_write++] = (byte)',';
 			Write_ByteBuffer(schedule[sch_index].m_iInteger, false);
-			Write_ByteBuffer((schedule[sch_index].m_fReal).ToString() + "\r\n");
+			Write_ByteBuffer((schedule[sch_index].m_fReal).ToString(CultureInfo.InvariantCulture) + "\r\n");
 
 			// From ~ To
 			for (int i = 0; i < 5; i++)
@@ -1456,11 +1457,11 @@ namespace Schedule_in_PC
 						// Period 14 is the last of PSNUM, so its real value closes the line.
 						if (period_index != 14)
 						{
-							Write_ByteBuffer(schedule[sch].m_Season[sea].m_PS[PS_index].m_dReal[period_index] + ",");
+							Write_ByteBuffer(schedule[sch].m_Season[sea].m_PS[PS_index].m_dReal[period_index].ToString(CultureInfo.InvariantCulture) + ",");
 						}
 						else // end
 						{
-							Write_ByteBuffer(schedule[sch].m_Season[sea].m_PS[PS_index].m_dReal[period_index] + "\r\n");
+							Write_ByteBuffer(schedule[sch].m_Season[sea].m_PS[PS_index].m_dReal[period_index].ToString(CultureInfo.InvariantCulture) + "\r\n");
 						}
 					}
 				}
@@ -1626,7 +1627,7 @@ namespace Schedule_in_PC
 				if (i < 5) schedule[sch].m_Season[i].m_bTotalEnable = (value[i][0] == enable);
 				else if (i == 5) schedule[sch].m_bBoolean = (value[i][0] == enable);
 				else if (i == 6) schedule[sch].m_iInteger = Byte_To_Int(value[i]);
-				else if (i == 7) schedule[sch].m_fReal = Convert.ToDouble(Byte_To_Str(value[i]));
+				else if (i == 7) schedule[sch].m_fReal = Convert.ToDouble(Byte_To_Str(value[i]), CultureInfo.InvariantCulture);
 			}
 
 			for (int i = 0; i < 5; i++)
@@ -1761,7 +1762,7 @@ namespace Schedule_in_PC
 						case (4): schedule[sch].m_Season[sea].m_PS[PS_index].m_iMinute_To[period_index] = Byte_To_Int(value[count]); break;
 						case (5): schedule[sch].m_Season[sea].m_PS[PS_index].m_bBoolean[period_index] = (value[count][0] == enable); break;
 						case (6): schedule[sch].m_Season[sea].m_PS[PS_index].m_iInteger[period_index] = Byte_To_Int(value[count]); break;
-						case (7): schedule[sch].m_Season[sea].m_PS[PS_index].m_dReal[period_index] = Convert.ToDouble(Byte_To_Str(value[count])); break;
+						case (7): schedule[sch].m_Season[sea].m_PS[PS_index].m_dReal[period_index] = Convert.ToDouble(Byte_To_Str(value[count]), CultureInfo.InvariantCulture); break;
 						default: break;
 					}
 				}

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -31,6 +32,8 @@ namespace Schedule_in_PC.Tests
         [Fact]
         public void Save_writes_a_file_that_Open_reads_back()
         {
+            // A decimal comma must not change the layout of the file.
+            System.Threading.Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
             Ui.Click(form, "Btn_New_Click");
             Form1.schedule[4].m_iInteger = -305;
             Form1.schedule[4].m_Season[2].m_PS[1].m_dReal[14] = 2.5;

@@ -16,9 +16,11 @@ namespace Schedule_in_PC.Tests
     {
         protected Form1 form = Ui.Start();
         protected readonly string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid() + ".txt");
+        readonly System.Globalization.CultureInfo culture = Thread.CurrentThread.CurrentCulture;
 
         public void Dispose()
         {
+            Thread.CurrentThread.CurrentCulture = culture;
             Ui.Close(form);
             System.IO.File.Delete(file);
         }
