@@ -915,11 +915,12 @@ namespace Schedule_in_PC
 			}
 
 			// Label_Name.txt is read as 24 lines in fixed order: 10 targets, 5 seasons, 4 day
-			// types and 5 schedules. Each line is "key: name".
+			// types and 5 schedules. Each line is "key: name"; a missing line keeps the built-in
+			// name.
 			for (int i = 0; i < 10; i++)
 			{
 				read = sr.ReadLine();
-				if (read.IndexOf(":") < 0) schedule[i].name = Schedule_String(i);
+				if (read == null || read.IndexOf(":") < 0) schedule[i].name = Schedule_String(i);
 				else
 				{
 					str = read.Split(new char[] { ':' });
@@ -933,7 +934,7 @@ namespace Schedule_in_PC
 			for (int i = 0; i < 5; i++)
 			{
 				read = sr.ReadLine();
-				if (read.IndexOf(":") < 0) Target.m_Season_name[i] = Season_String(i);
+				if (read == null || read.IndexOf(":") < 0) Target.m_Season_name[i] = Season_String(i);
 				else
 				{
 					str = read.Split(new char[] { ':' });
@@ -945,7 +946,7 @@ namespace Schedule_in_PC
 			for (int i = 0; i < 4; i++)
 			{
 				read = sr.ReadLine();
-				if (read.IndexOf(":") < 0) Target.m_Day_name[i] = Day_String(i);
+				if (read == null || read.IndexOf(":") < 0) Target.m_Day_name[i] = Day_String(i);
 				else
 				{
 					str = read.Split(new char[] { ':' });
@@ -957,7 +958,7 @@ namespace Schedule_in_PC
 			for (int i = 0; i < 5; i++)
 			{
 				read = sr.ReadLine();
-				if (read.IndexOf(":") < 0) Target.m_PeriodSetting_name[i] = Schedule__String(i);
+				if (read == null || read.IndexOf(":") < 0) Target.m_PeriodSetting_name[i] = Schedule__String(i);
 				else
 				{
 					str = read.Split(new char[] { ':' });

@@ -267,6 +267,10 @@ namespace Schedule_in_PC.Tests
                 Assert.Equal("Sunday", Target.m_Day_name[1]);
                 Assert.Equal("Night", Target.m_PeriodSetting_name[4]);
                 named.Dispose();
+
+                File.WriteAllLines(path, shipped.Take(2));
+                new Form1().Dispose();
+                Assert.Equal("Schedule 5", Target.m_PeriodSetting_name[4]);
             }
             finally
             {
