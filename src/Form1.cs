@@ -1079,6 +1079,7 @@ namespace Schedule_in_PC
 				g.DrawRectangle(draw_p, draw_gbEvery);
 				g.DrawRectangle(draw_p, draw_gbCalendar);
 			}
+			g.Dispose(); b.Dispose(); p.Dispose(); del_p.Dispose(); draw_p.Dispose();
 		}
 
 		private bool Season_Date_Selection_From(ref DateTime date)
@@ -3772,9 +3773,10 @@ namespace Schedule_in_PC
 		{
 			byte[] element;
 			int temp;
-			// The last packet holds FileSize % SENDBUFFSIZE bytes. For 4500 bytes that is 500.
+			// The last packet holds the bytes after the full packets before it. For 4500 bytes that
+			// is 500, and for 4000 bytes it is a full 2000.
 			if (!IsLast) temp = SENDBUFFSIZE;
-			else temp = FileSize % SENDBUFFSIZE;
+			else temp = FileSize - index_2000 * SENDBUFFSIZE;
 
 			element = new byte[temp];
 			for (int i = 0; i < temp; i++)

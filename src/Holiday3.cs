@@ -575,7 +575,7 @@ namespace Schedule_in_PC
 			else
 				Index = this.List_DayList.Items.Count;
 
-			Calendar calendar = new Calendar ();
+			Calendar calendar;
 
 			if (Form1.Cur_Season != 0)
 			{
@@ -622,7 +622,7 @@ namespace Schedule_in_PC
 				if (!sender_is_AddButton)
 				{
 					this.Date_To_Add = calendar.for_return;
-					calendar.Close ();
+					calendar.Dispose ();
 					return;
 				}
 
@@ -633,7 +633,7 @@ namespace Schedule_in_PC
 					{
 						MessageBox.Show ("The date [" + Form1.Date_Proc (calendar.for_return, !Every_Year) + "] has already existed.");
 						SelectExistedDate (i);
-						calendar.Close ();
+						calendar.Dispose ();
 						return;
 					}
 				}
@@ -643,7 +643,7 @@ namespace Schedule_in_PC
 				SelectExistedDate (Index);
 			}
 
-			calendar.Close ();
+			calendar.Dispose ();
 		}
 
 		/// <summary>

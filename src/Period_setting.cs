@@ -447,8 +447,7 @@ namespace Schedule_in_PC
                 for_return = new PeriodSetting(Copy_From.for_return);
                 Load_Setting();
             }
-            else
-                return;
+            Copy_From.Dispose();
         }
         #endregion
 
