@@ -58,9 +58,10 @@ namespace Schedule_in_PC
 
             do
             {
-                // Blocks until the transfer side signals progress; with no signal the thread waits
-                // until the form closes.
-                Form1.Progress_Changed.WaitOne();
+                // Waits for the transfer side to signal progress, or for a second. A failed
+                // transfer's last signal can fold into the one before it, so a wait that ends
+                // with the count unchanged closes the dialog below.
+                Form1.Progress_Changed.WaitOne(1000);
                 if(IsSendFile)
                 {
                     // Byte count unchanged since the last signal is taken as a stalled or finished
