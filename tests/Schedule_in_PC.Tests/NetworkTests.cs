@@ -77,13 +77,15 @@ namespace Schedule_in_PC.Tests
             Assert.Equal("Receive file success.", Last_message());
             Assert.Equal(77, Form1.schedule[3].m_iInteger);
             Assert.Equal("Sent", Ui.Find<TextBox>(form, "Text_Title").Text);
-            Assert.Equal(Thread.CurrentThread.ManagedThreadId, titleThread);
+            Assert.Equal(Thread.CurrentThread.ManagedThreadId, titleThread); // the form's own thread
             Assert.True(Ui.Get<Button[]>(form, "Btn_Target")[9].Visible);
         }
 
         [Fact]
         public void A_Get_that_the_controller_cuts_short_fails()
         {
+            // In the stand-in's place, a peer that announces 5000 bytes and closes without them. The
+            // Get starts from the target list, where Btn_GetFile_Click does not wait for it.
             pac.Stop();
             TcpListener peer = new TcpListener(IPAddress.Loopback, 49495);
             peer.Start();
