@@ -203,7 +203,7 @@ namespace Schedule_in_PC
 			m_bModified = true;
 		}
 
-		private void button1_Click(object sender, System.EventArgs e)
+		private void Btn_Load_Click(object sender, System.EventArgs e)
 		{
 			if (openFileDialog1.ShowDialog() == DialogResult.OK)
 			{
@@ -218,7 +218,7 @@ namespace Schedule_in_PC
 			}
 		}
 
-		private void button2_Click(object sender, System.EventArgs e)
+		private void Btn_Save_Click(object sender, System.EventArgs e)
 		{
 			// On the detail page, the visible controls may hold edits not yet copied into
 			// schedule, so they are saved before checking and writing.
@@ -391,7 +391,7 @@ namespace Schedule_in_PC
 								schedule[Cur_Schedule].m_Season[Cbo_Sea_SelectedIndex].m_Special_Day.m_bTotalEnable);
 		}
 
-		private void button1_Click_1(object sender, System.EventArgs e)
+		private void Btn_Sch_Click(object sender, System.EventArgs e)
 		{
 			Button button = (Button)sender;
 			// The schedule index comes from the last character of the button name, so Btn_Sch1 is
@@ -443,7 +443,7 @@ namespace Schedule_in_PC
 			holiday.Close();
 		}
 
-		private void button4_Click(object sender, System.EventArgs e)
+		private void Btn_Back_Click(object sender, System.EventArgs e)
 		{
 			Save_Schedule();
 			Save_Season();
@@ -743,15 +743,15 @@ namespace Schedule_in_PC
 				this.Controls.Add(Rad_Day[i]);
 			}
 
-			Btn_Sch1.Click += new System.EventHandler(this.button1_Click_1);
+			Btn_Sch1.Click += new System.EventHandler(this.Btn_Sch_Click);
 			Btn_Sch1.UseVisualStyleBackColor = true;
-			Btn_Sch2.Click += new System.EventHandler(this.button1_Click_1);
+			Btn_Sch2.Click += new System.EventHandler(this.Btn_Sch_Click);
 			Btn_Sch2.UseVisualStyleBackColor = true;
-			Btn_Sch3.Click += new System.EventHandler(this.button1_Click_1);
+			Btn_Sch3.Click += new System.EventHandler(this.Btn_Sch_Click);
 			Btn_Sch3.UseVisualStyleBackColor = true;
-			Btn_Sch4.Click += new System.EventHandler(this.button1_Click_1);
+			Btn_Sch4.Click += new System.EventHandler(this.Btn_Sch_Click);
 			Btn_Sch4.UseVisualStyleBackColor = true;
-			Btn_Sch5.Click += new System.EventHandler(this.button1_Click_1);
+			Btn_Sch5.Click += new System.EventHandler(this.Btn_Sch_Click);
 			Btn_Sch5.UseVisualStyleBackColor = true;
 
 			Check_Sch_En.ForeColor = Color.Blue;
@@ -3971,7 +3971,7 @@ namespace Schedule_in_PC
 			this.Btn_Load.TabIndex = 174;
 			this.Btn_Load.Text = "Open from PC";
 			this.Btn_Load.UseVisualStyleBackColor = true;
-			this.Btn_Load.Click += new System.EventHandler(this.button1_Click);
+			this.Btn_Load.Click += new System.EventHandler(this.Btn_Load_Click);
 			// 
 			// Lab_Title
 			// 
@@ -3992,7 +3992,7 @@ namespace Schedule_in_PC
 			this.Btn_Save.TabIndex = 5;
 			this.Btn_Save.Text = "Save to PC";
 			this.Btn_Save.UseVisualStyleBackColor = true;
-			this.Btn_Save.Click += new System.EventHandler(this.button2_Click);
+			this.Btn_Save.Click += new System.EventHandler(this.Btn_Save_Click);
 			// 
 			// Text_Title
 			// 
@@ -4136,7 +4136,7 @@ namespace Schedule_in_PC
 			this.Btn_Back.Text = "Back";
 			this.Btn_Back.UseVisualStyleBackColor = true;
 			this.Btn_Back.Visible = false;
-			this.Btn_Back.Click += new System.EventHandler(this.button4_Click);
+			this.Btn_Back.Click += new System.EventHandler(this.Btn_Back_Click);
 			// 
 			// Check_Day_En
 			// 

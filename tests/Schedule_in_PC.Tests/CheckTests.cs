@@ -39,7 +39,7 @@ namespace Schedule_in_PC.Tests
 
         string[] Refused()
         {
-            Ui.Click(form, "button2_Click");
+            Ui.Click(form, "Btn_Save_Click");
             Error_List list = Application.OpenForms.OfType<Error_List>().Single();
             string[] messages = Ui.Find<ListBox>(list, "List_Err").Items.Cast<string>().ToArray();
             list.Close();
@@ -50,7 +50,7 @@ namespace Schedule_in_PC.Tests
         void Saved()
         {
             Ui.Answer(Ui.File(form, "saveFileDialog1", file), Ui.Reply(DialogResult.OK));
-            Ui.Click(form, "button2_Click");
+            Ui.Click(form, "Btn_Save_Click");
             Assert.True(File.Exists(file));
         }
 

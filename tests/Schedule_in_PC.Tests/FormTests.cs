@@ -39,13 +39,13 @@ namespace Schedule_in_PC.Tests
             Form1.schedule[4].m_Season[2].m_PS[1].m_dReal[14] = 2.5;
             Ui.Find<TextBox>(form, "Text_Title").Text = "Office";
             Ui.Answer(Ui.File(form, "saveFileDialog1", file), Ui.Reply(DialogResult.OK));
-            Ui.Click(form, "button2_Click");
+            Ui.Click(form, "Btn_Save_Click");
             Assert.Equal(new[] { "Saving complete." }, Ui.Messages);
 
             Form1.schedule[4] = new Target("Target 5");
             Ui.Find<TextBox>(form, "Text_Title").Text = "";
             Ui.Answer(Ui.File(form, "openFileDialog1", file));
-            Ui.Click(form, "button1_Click");
+            Ui.Click(form, "Btn_Load_Click");
             Assert.Equal(-305, Form1.schedule[4].m_iInteger);
             Assert.Equal(2.5, Form1.schedule[4].m_Season[2].m_PS[1].m_dReal[14]);
             Assert.Equal("Office", Ui.Find<TextBox>(form, "Text_Title").Text);
@@ -58,11 +58,11 @@ namespace Schedule_in_PC.Tests
             Ui.Click(form, "Btn_New_Click");
             Form1.schedule[0].m_iInteger = 5;
             Ui.Answer(Ui.File(form, "saveFileDialog1", file), Ui.Reply(DialogResult.OK));
-            Ui.Click(form, "button2_Click");
+            Ui.Click(form, "Btn_Save_Click");
             File.WriteAllBytes(file, File.ReadAllBytes(file).Take(100).ToArray());
 
             Ui.Answer(Ui.File(form, "openFileDialog1", file), Ui.Reply(DialogResult.OK));
-            Ui.Click(form, "button1_Click");
+            Ui.Click(form, "Btn_Load_Click");
             Assert.Contains("File format error", Ui.Messages);
             Assert.Equal(0, Form1.schedule[0].m_iInteger);
         }
@@ -82,7 +82,7 @@ namespace Schedule_in_PC.Tests
             Ui.Find<ComboBox>(form, "Cbo_Dv").Text = "ON";
             Ui.Find<TextBox>(form, "Text_Integer").Text = "42";
             Ui.Find<TextBox>(form, "Text_Real").Text = "1.5";
-            Ui.Click(form, "button4_Click");
+            Ui.Click(form, "Btn_Back_Click");
 
             Assert.True(Form1.schedule[2].m_bTotalEnable && Form1.schedule[2].m_bBoolean);
             Assert.Equal(42, Form1.schedule[2].m_iInteger);
@@ -96,7 +96,7 @@ namespace Schedule_in_PC.Tests
             Open_target(0);
             Ui.Find<TextBox>(form, "Text_Integer").Text = "99999999999";
             Ui.Answer(Ui.Reply(DialogResult.OK));
-            Ui.Click(form, "button4_Click");
+            Ui.Click(form, "Btn_Back_Click");
             Assert.StartsWith("Default integer value of [Target 1] overflows.", Ui.Messages.Single());
             Assert.Equal(0, Form1.schedule[0].m_iInteger);
         }
@@ -187,7 +187,7 @@ namespace Schedule_in_PC.Tests
         {
             Open_target(0);
             Ui.Answer(Edit_period(p => Ui.Get<TextBox[]>(p, "PS_Int")[0].Text = "7"), Ui.Reply(DialogResult.Yes));
-            Ui.Click(form, "button1_Click_1", Ui.Find<Button>(form, "Btn_Sch2"));
+            Ui.Click(form, "Btn_Sch_Click", Ui.Find<Button>(form, "Btn_Sch2"));
             PeriodSetting ps = Form1.schedule[0].m_Season[0].m_PS[1];
             Assert.True(ps.m_bUsed && ps.m_bCheck_Period[0]);
             Assert.Equal(new[] { 8, 24, 0, 7 }, new[] { ps.m_iHour_From[0], ps.m_iHour_To[0], ps.m_iMinute_To[0], ps.m_iInteger[0] });
@@ -200,7 +200,7 @@ namespace Schedule_in_PC.Tests
             Open_target(0);
             Ui.Answer(Edit_period(p => Ui.Get<TextBox[]>(p, "PS_Real")[0].Text = "1e"),
                       Ui.Reply(DialogResult.Yes), Ui.Reply(DialogResult.OK));
-            Ui.Click(form, "button1_Click_1", Ui.Find<Button>(form, "Btn_Sch1"));
+            Ui.Click(form, "Btn_Sch_Click", Ui.Find<Button>(form, "Btn_Sch1"));
             Assert.Equal("Format error.\nCannot convert 1e to Real.", Ui.Messages[1]);
             Assert.False(Form1.schedule[0].m_Season[0].m_PS[0].m_bUsed);
         }
@@ -221,7 +221,7 @@ namespace Schedule_in_PC.Tests
                           Ui.Click(d, "Btn_Yes");
                       }),
                       Ui.Reply(DialogResult.Yes), Ui.Reply(DialogResult.Yes));
-            Ui.Click(form, "button1_Click_1", Ui.Find<Button>(form, "Btn_Sch1"));
+            Ui.Click(form, "Btn_Sch_Click", Ui.Find<Button>(form, "Btn_Sch1"));
             PeriodSetting copy = Form1.schedule[0].m_Season[0].m_PS[0];
             Assert.True(copy.m_bUsed && copy.m_bCheck_Period[2]);
             Assert.Equal(9, copy.m_iInteger[2]);
@@ -233,7 +233,7 @@ namespace Schedule_in_PC.Tests
         {
             Ui.Click(form, "Btn_New_Click");
             Form1.schedule[1].m_bTotalEnable = true;
-            Ui.Click(form, "button2_Click");
+            Ui.Click(form, "Btn_Save_Click");
             Error_List list = Application.OpenForms.OfType<Error_List>().Single();
             Assert.Equal(new[] { "Target 2:", "[Target 2] is enabled, but none of those 5 seasons is enabled." },
                          Ui.Find<ListBox>(list, "List_Err").Items.Cast<string>());
