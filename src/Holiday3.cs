@@ -207,7 +207,7 @@ namespace Schedule_in_PC
 			this.Btn_Save.Size = new System.Drawing.Size (101, 34);
 			this.Btn_Save.TabIndex = 33;
 			this.Btn_Save.Text = "Save Setting";
-			this.Btn_Save.Click += new System.EventHandler (this.button1_Click);
+			this.Btn_Save.Click += new System.EventHandler (this.Btn_Save_Click);
 			// 
 			// Btn_Clear
 			// 
@@ -216,7 +216,7 @@ namespace Schedule_in_PC
 			this.Btn_Clear.Size = new System.Drawing.Size (101, 34);
 			this.Btn_Clear.TabIndex = 41;
 			this.Btn_Clear.Text = "Clear all";
-			this.Btn_Clear.Click += new System.EventHandler (this.button2_Click);
+			this.Btn_Clear.Click += new System.EventHandler (this.Btn_Clear_Click);
 			// 
 			// Btn_Exit
 			// 
@@ -225,7 +225,7 @@ namespace Schedule_in_PC
 			this.Btn_Exit.Size = new System.Drawing.Size (101, 34);
 			this.Btn_Exit.TabIndex = 42;
 			this.Btn_Exit.Text = "Exit";
-			this.Btn_Exit.Click += new System.EventHandler (this.button3_Click);
+			this.Btn_Exit.Click += new System.EventHandler (this.Btn_Exit_Click);
 			// 
 			// Lab_Date_From
 			// 
@@ -296,7 +296,7 @@ namespace Schedule_in_PC
 			this.Btn_Delete.Size = new System.Drawing.Size (121, 39);
 			this.Btn_Delete.TabIndex = 51;
 			this.Btn_Delete.Text = "Delete";
-			this.Btn_Delete.Click += new System.EventHandler (this.button4_Click);
+			this.Btn_Delete.Click += new System.EventHandler (this.Btn_Delete_Click);
 			// 
 			// Btn_ShowDate
 			// 
@@ -305,7 +305,7 @@ namespace Schedule_in_PC
 			this.Btn_ShowDate.Size = new System.Drawing.Size (109, 33);
 			this.Btn_ShowDate.TabIndex = 52;
 			this.Btn_ShowDate.Text = "Null";
-			this.Btn_ShowDate.Click += new System.EventHandler (this.button5_Click);
+			this.Btn_ShowDate.Click += new System.EventHandler (this.Btn_ShowDate_Click);
 			// 
 			// checkBox1
 			// 
@@ -339,7 +339,7 @@ namespace Schedule_in_PC
 			this.Btn_Add.Size = new System.Drawing.Size (121, 39);
 			this.Btn_Add.TabIndex = 64;
 			this.Btn_Add.Text = "Add a new date";
-			this.Btn_Add.Click += new System.EventHandler (this.button8_Click);
+			this.Btn_Add.Click += new System.EventHandler (this.Btn_Add_Click);
 			// 
 			// Btn_SortByNo
 			// 
@@ -506,7 +506,7 @@ namespace Schedule_in_PC
 			}
 		}
 		#region Button Handler
-		private void button1_Click (object sender, System.EventArgs e)
+		private void Btn_Save_Click (object sender, System.EventArgs e)
 		{	// Save
 			string message = "Are you sure to save setting ?";
 			string caption = "Save";
@@ -523,7 +523,7 @@ namespace Schedule_in_PC
 		/// Used slots are packed, so clearing stops at the first unused one. The counters are reset
 		/// with it, so a later sort builds empty arrays.
 		/// </summary>
-		private void button2_Click (object sender, System.EventArgs e)
+		private void Btn_Clear_Click (object sender, System.EventArgs e)
 		{	// Clear
 			string message = "Are you sure to clear all dates ?";
 			string caption = "Warning";
@@ -548,7 +548,7 @@ namespace Schedule_in_PC
 			}
 		}
 
-		private void button3_Click (object sender, System.EventArgs e)
+		private void Btn_Exit_Click (object sender, System.EventArgs e)
 		{	// Exit
 			string message = "Are you sure to exit without save setting ?";
 			string caption = "Exit";
@@ -564,13 +564,13 @@ namespace Schedule_in_PC
 		/// <summary>
 		/// This serves both the Show Date button, which edits the slot in textBox1, and Add, which
 		/// asks for a date for the next free slot (the current row count). For Add, the picked date
-		/// is only stored in Date_To_Add and button8_Click stores it.
+		/// is only stored in Date_To_Add and Btn_Add_Click stores it.
 		/// </summary>
-		private void button5_Click (object sender, System.EventArgs e)
+		private void Btn_ShowDate_Click (object sender, System.EventArgs e)
 		{	// Show Date
 			int Index = 0;
-			bool sender_is_AddButton = ((Button)sender).Equals (Btn_ShowDate);
-			if (sender_is_AddButton)
+			bool sender_is_ShowDateButton = ((Button)sender).Equals (Btn_ShowDate);
+			if (sender_is_ShowDateButton)
 				Index = Convert.ToInt32 (this.textBox1.Text) - 1;
 			else
 				Index = this.List_DayList.Items.Count;
@@ -619,7 +619,7 @@ namespace Schedule_in_PC
 
 			if (calendar.ShowDialog () == DialogResult.OK)
 			{
-				if (!sender_is_AddButton)
+				if (!sender_is_ShowDateButton)
 				{
 					this.Date_To_Add = calendar.for_return;
 					calendar.Dispose ();
@@ -651,7 +651,7 @@ namespace Schedule_in_PC
 		/// of the last one, so used slots stay packed. The last row is then removed and List_Modify
 		/// rewrites all rows with their new numbers.
 		/// </summary>
-		private void button4_Click (object sender, System.EventArgs e)
+		private void Btn_Delete_Click (object sender, System.EventArgs e)
 		{	// Delete
 			if (this.List_DayList.Items.Count == 0)
 			{
@@ -771,7 +771,7 @@ namespace Schedule_in_PC
 			SelectExistedDate (this.DateIndex);
 		}
 
-		private void button8_Click (object sender, System.EventArgs e)
+		private void Btn_Add_Click (object sender, System.EventArgs e)
 		{	// Add
 			string message;
 			// The slot arrays hold MaxDateNum entries, so a full list cannot take another date.
@@ -783,7 +783,7 @@ namespace Schedule_in_PC
 			}
 
 			// open calendar
-			this.button5_Click (sender, e);
+			this.Btn_ShowDate_Click (sender, e);
 
 			// If no change
 			if (Date_To_Add == new DateTime ())
