@@ -16,7 +16,7 @@ namespace Schedule_in_PC
 
         public string[] ErrMsg = new string[3];
 
-        public bool m_bErr_Null_Enalbe;
+        public bool m_bErr_Null_Enable;
         public bool m_bErr_Use_Null_Schedule;
 
 
@@ -37,7 +37,7 @@ namespace Schedule_in_PC
             m_bOverlapWith[0] = m_bOverlapWith[1] = m_bOverlapWith[2] = false;
             // Empty strings rather than null, so messages can be read without a null check.
             ErrMsg[0] = ErrMsg[1] = ErrMsg[2] = "";
-            m_bErr_Null_Enalbe = false;
+            m_bErr_Null_Enable = false;
             m_bErr_Use_Null_Schedule = false;
         }
     }

@@ -636,11 +636,11 @@ namespace Schedule_in_PC
 				string ReferenceDLL = Assembly.GetExecutingAssembly().GetName().CodeBase;
 				string[] arrExpected = ReferenceDLL.Split(new char[] { '\\' });
 
-				string ThismExeName = arrExpected[arrExpected.Length - 1];
+				string ThisExeName = arrExpected[arrExpected.Length - 1];
 				int count = 0;
 				foreach (ToolHelpApi.ProcEntry pe in plist)
 				{
-					if (pe.ExeName == ThismExeName) count++;
+					if (pe.ExeName == ThisExeName) count++;
 					if (count > 1) return true;
 				}
 				return false;
@@ -958,12 +958,12 @@ namespace Schedule_in_PC
 			for (int i = 0; i < 5; i++)
 			{
 				read = sr.ReadLine();
-				if (read == null || read.IndexOf(":") < 0) Target.m_PeriodSetting_name[i] = Schedule__String(i);
+				if (read == null || read.IndexOf(":") < 0) Target.m_PeriodSetting_name[i] = PeriodSetting_String(i);
 				else
 				{
 					str = read.Split(new char[] { ':' });
 					Target.m_PeriodSetting_name[i] = read.Remove(0, str[0].Length + 1).Trim();
-					Target.m_PeriodSetting_name[i] = Target.m_PeriodSetting_name[i].Length == 0 ? Schedule__String(i) : Target.m_PeriodSetting_name[i];
+					Target.m_PeriodSetting_name[i] = Target.m_PeriodSetting_name[i].Length == 0 ? PeriodSetting_String(i) : Target.m_PeriodSetting_name[i];
 				}
 			}
 			sr.Close();
@@ -1186,7 +1186,7 @@ namespace Schedule_in_PC
 			return "Target " + Convert.ToString(sch + 1);
 		}
 
-		public static string Schedule__String(int index)
+		public static string PeriodSetting_String(int index)
 		{
 			return "Schedule " + (index + 1).ToString();
 		}
@@ -1640,7 +1640,7 @@ namespace Schedule_in_PC
 			for (int i = 0; i < 5; i++)
 			{
 				Read_Season_Day_Setting(sch, i);
-				Read_Season_Day_Preiod_Setting(sch, i);
+				Read_Season_Day_Period_Setting(sch, i);
 			}
 		}
 
@@ -1736,7 +1736,7 @@ namespace Schedule_in_PC
 			}
 		}
 
-		private void Read_Season_Day_Preiod_Setting(int sch, int sea)
+		private void Read_Season_Day_Period_Setting(int sch, int sea)
 		{
 			const byte enable = (byte)'1';
 			bool Used = false;
@@ -2430,7 +2430,7 @@ namespace Schedule_in_PC
 				for (int i = 0; i < 7; i++)
 					if (!(HaveErr &= !schedule[sch].m_Season[sea].m_Day[day].m_bCheck_Day[i]))
 						break;
-				return schedule[sch].m_Season[sea].m_Day[day].m_bErr_Null_Enalbe = HaveErr;
+				return schedule[sch].m_Season[sea].m_Day[day].m_bErr_Null_Enable = HaveErr;
 			}
 
 			// Special day
@@ -2591,7 +2591,7 @@ namespace Schedule_in_PC
 								if (schedule[sch].m_Season[sea].m_Day[day].m_bTotalEnable)
 								{
 									// NO day checked
-									if (schedule[sch].m_Season[sea].m_Day[day].m_bErr_Null_Enalbe)
+									if (schedule[sch].m_Season[sea].m_Day[day].m_bErr_Null_Enable)
 									{
 										Create_Schedule_Err_Msg(ref FirstErr, sch);
 										Create_Season_Err_Msg(ref First_Err_Season, sea);
@@ -2776,7 +2776,7 @@ namespace Schedule_in_PC
 						schedule[i].m_Season[j].m_Day[k].m_bOverlapWith[0] =
 						schedule[i].m_Season[j].m_Day[k].m_bOverlapWith[1] =
 						schedule[i].m_Season[j].m_Day[k].m_bOverlapWith[2] = false;
-						schedule[i].m_Season[j].m_Day[k].m_bErr_Null_Enalbe = false;
+						schedule[i].m_Season[j].m_Day[k].m_bErr_Null_Enable = false;
 						schedule[i].m_Season[j].m_Day[k].m_bErr_Use_Null_Schedule = false;
 					}
 					for (int k = 0; k < 5; k++)

@@ -290,7 +290,7 @@ namespace Schedule_in_PC
         /// Copies all fifteen rows from the controls into for_return and returns true if a number
         /// could not be parsed. Rows before the failing one keep their new values.
         /// </summary>
-        private bool Err_Sava_Setting()
+        private bool Err_Save_Setting()
         {
             bool find_err = false;
             for (int i = 0; i < PSNUM; i++)
@@ -466,10 +466,10 @@ namespace Schedule_in_PC
 
             if (My_Result == DialogResult.Yes)
             {
-                // Err_Sava_Setting returns true on the first bad number. The dialog then stays
+                // Err_Save_Setting returns true on the first bad number. The dialog then stays
                 // open with the field focused. Rows checked before the error have already been
                 // written into for_return.
-                if (!Err_Sava_Setting())
+                if (!Err_Save_Setting())
                 {
                     bool buse = false;
                     // The setting counts as used when at least one row is enabled. The loop stops

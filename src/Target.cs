@@ -25,7 +25,7 @@ namespace Schedule_in_PC
             for (int i = 0; i < 5; i++)
             {
                 m_Season_name[i] = Form1.Season_String(i);
-                m_PeriodSetting_name[i] = Form1.Schedule__String(i);
+                m_PeriodSetting_name[i] = Form1.PeriodSetting_String(i);
             }
             for (int i = 0; i < 4; i++)
                 m_Day_name[i] = Form1.Day_String(i);
