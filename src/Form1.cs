@@ -2217,24 +2217,24 @@ namespace Schedule_in_PC
 									// Exactly one season wraps. The two are disjoint only if the
 									// other season fits in the gap between the wrap's end and its
 									// start.
-									DateTime From, To, Every_From, Every_To;
+									DateTime Wrap_From, Wrap_To, Other_From, Other_To;
 
 									if (Date_Smaller(schedule[sch].m_Season[i].m_Date_To, schedule[sch].m_Season[i].m_Date_From, false))
 									{
-										From = schedule[sch].m_Season[i].m_Date_From;
-										To = schedule[sch].m_Season[i].m_Date_To;
-										Every_From = schedule[sch].m_Season[j].m_Date_From;
-										Every_To = schedule[sch].m_Season[j].m_Date_To;
+										Wrap_From = schedule[sch].m_Season[i].m_Date_From;
+										Wrap_To = schedule[sch].m_Season[i].m_Date_To;
+										Other_From = schedule[sch].m_Season[j].m_Date_From;
+										Other_To = schedule[sch].m_Season[j].m_Date_To;
 									}
 									else
 									{
-										From = schedule[sch].m_Season[j].m_Date_From;
-										To = schedule[sch].m_Season[j].m_Date_To;
-										Every_From = schedule[sch].m_Season[i].m_Date_From;
-										Every_To = schedule[sch].m_Season[i].m_Date_To;
+										Wrap_From = schedule[sch].m_Season[j].m_Date_From;
+										Wrap_To = schedule[sch].m_Season[j].m_Date_To;
+										Other_From = schedule[sch].m_Season[i].m_Date_From;
+										Other_To = schedule[sch].m_Season[i].m_Date_To;
 									}
 
-									if (Date_Smaller(Every_To, From, false) && Date_Smaller(To, Every_From, false))
+									if (Date_Smaller(Other_To, Wrap_From, false) && Date_Smaller(Wrap_To, Other_From, false))
 									{
 										schedule[sch].m_Season[i].m_bOverlapWith[index_j] = schedule[sch].m_Season[j].m_bOverlapWith[index_i] = false;
 									}
@@ -2246,38 +2246,35 @@ namespace Schedule_in_PC
 							}
 							else // one season every year, the other not
 							{
-								DateTime From, To, Every_From, Every_To;
+								DateTime Every_From, Every_To, Fixed_From, Fixed_To;
 
-								// Here From and To belong to the every-year season, and Every_From
-								// and Every_To belong to the fixed-year one. The names are the
-								// reverse of their meaning.
 								if (schedule[sch].m_Season[i].m_bEveryYear)
 								{
-									From = schedule[sch].m_Season[i].m_Date_From;
-									To = schedule[sch].m_Season[i].m_Date_To;
-									Every_From = schedule[sch].m_Season[j].m_Date_From;
-									Every_To = schedule[sch].m_Season[j].m_Date_To;
+									Every_From = schedule[sch].m_Season[i].m_Date_From;
+									Every_To = schedule[sch].m_Season[i].m_Date_To;
+									Fixed_From = schedule[sch].m_Season[j].m_Date_From;
+									Fixed_To = schedule[sch].m_Season[j].m_Date_To;
 								}
 								else
 								{
-									From = schedule[sch].m_Season[j].m_Date_From;
-									To = schedule[sch].m_Season[j].m_Date_To;
-									Every_From = schedule[sch].m_Season[i].m_Date_From;
-									Every_To = schedule[sch].m_Season[i].m_Date_To;
+									Every_From = schedule[sch].m_Season[j].m_Date_From;
+									Every_To = schedule[sch].m_Season[j].m_Date_To;
+									Fixed_From = schedule[sch].m_Season[i].m_Date_From;
+									Fixed_To = schedule[sch].m_Season[i].m_Date_To;
 								}
 
-								if (Date_Smaller(To, From, false)) // disp
+								if (Date_Smaller(Every_To, Every_From, false)) // disp
 								{
 									// A fixed range that crosses a year boundary always contains
 									// the new year. A wrapping every-year season therefore
 									// overlaps it.
-									if (Every_To.Year > Every_From.Year) // for new year
+									if (Fixed_To.Year > Fixed_From.Year) // for new year
 									{
 										HaveErr = schedule[sch].m_Season[i].m_bOverlapWith[index_j] = schedule[sch].m_Season[j].m_bOverlapWith[index_i] = true;
 									}
 									else
 									{
-										if (Date_Smaller(Every_To, From, false) && Date_Smaller(To, Every_From, false))
+										if (Date_Smaller(Fixed_To, Every_From, false) && Date_Smaller(Every_To, Fixed_From, false))
 										{
 											schedule[sch].m_Season[i].m_bOverlapWith[index_j] = schedule[sch].m_Season[j].m_bOverlapWith[index_i] = false;
 										}
@@ -2287,9 +2284,9 @@ namespace Schedule_in_PC
 										}
 									}
 								}
-								else if (Every_To.Year > Every_From.Year) // for new year
+								else if (Fixed_To.Year > Fixed_From.Year) // for new year
 								{
-									if (!Date_Smaller(Every_To, Every_From, false))
+									if (!Date_Smaller(Fixed_To, Fixed_From, false))
 									{
 										HaveErr = schedule[sch].m_Season[i].m_bOverlapWith[index_j] = schedule[sch].m_Season[j].m_bOverlapWith[index_i] = true;
 									}
@@ -2300,14 +2297,14 @@ namespace Schedule_in_PC
 										// it counts as an overlap.
 										bool Calc = false;
 										DateTime ThisYear_From, ThisYear_To;
-										for (int k = Every_From.Year; k <= Every_To.Year; k++)
+										for (int k = Fixed_From.Year; k <= Fixed_To.Year; k++)
 										{
-											ThisYear_From = new DateTime(k, From.Month, From.Day);
-											ThisYear_To = new DateTime(k, To.Month, To.Day);
+											ThisYear_From = new DateTime(k, Every_From.Month, Every_From.Day);
+											ThisYear_To = new DateTime(k, Every_To.Month, Every_To.Day);
 
-											if (Date_Smaller(ThisYear_From, Every_From, true)) // disp
+											if (Date_Smaller(ThisYear_From, Fixed_From, true)) // disp
 											{
-												if (Date_Smaller(ThisYear_To, Every_From, true)) continue;
+												if (Date_Smaller(ThisYear_To, Fixed_From, true)) continue;
 												else
 												{
 													Calc = true;
@@ -2316,9 +2313,9 @@ namespace Schedule_in_PC
 											}
 											else
 											{
-												if (ThisYear_From != Every_From) // disp
+												if (ThisYear_From != Fixed_From) // disp
 												{
-													if (Date_Smaller(Every_To, ThisYear_From, true)) continue;
+													if (Date_Smaller(Fixed_To, ThisYear_From, true)) continue;
 													else
 													{
 														Calc = true;
@@ -2335,7 +2332,7 @@ namespace Schedule_in_PC
 										HaveErr |= schedule[sch].m_Season[i].m_bOverlapWith[index_j] = schedule[sch].m_Season[j].m_bOverlapWith[index_i] = Calc;
 									}
 								}
-								else if (!Date_Smaller(To, Every_From, false) && !Date_Smaller(Every_To, From, false)) // disp
+								else if (!Date_Smaller(Every_To, Fixed_From, false) && !Date_Smaller(Fixed_To, Every_From, false)) // disp
 								{
 									HaveErr = schedule[sch].m_Season[i].m_bOverlapWith[index_j] = schedule[sch].m_Season[j].m_bOverlapWith[index_i] = true;
 								}
