@@ -87,7 +87,7 @@ namespace Schedule_in_PC
             // Edits go into a copy made by the PeriodSetting copy constructor, taken from the
             // current schedule and season at the given index. Callers read for_return only after
             // DialogResult.Yes.
-            for_return = new PeriodSetting(Form1.schedule[Form1.Cur_Schedule].m_Season[Form1.Cur_Season].m_PS[index]); ;
+            for_return = new PeriodSetting(Form1.schedule[Form1.Cur_Schedule].m_Season[Form1.Cur_Season].m_PS[index]);
             this.Sch_Index = index;
 
             this.Text = Target.m_PeriodSetting_name[index];
@@ -164,7 +164,6 @@ namespace Schedule_in_PC
                 PS_Bool[i].Location = new Point(470, yoffset);
                 PS_Bool[i].KeyPress += new KeyPressEventHandler(Form1.Cbo_KeyPress_Handled);
                 PS_Bool[i].Enabled = false;
-                PS_Bool[i].KeyPress += new KeyPressEventHandler(Form1.Cbo_KeyPress_Handled);
                 this.Controls.Add(PS_Bool[i]);
 
                 PS_Int[i] = new TextBox();
@@ -182,53 +181,53 @@ namespace Schedule_in_PC
                 this.Controls.Add(PS_Real[i]);
             }
 
-            Label Lbl_From = new Label();
-            Lbl_From.Text = "Hour";
-            Lbl_From.Size = new Size(48, 16);
-            Lbl_From.Location = new Point(87, 60);
-            this.Controls.Add(Lbl_From);
+            Label Lbl_Hour_From = new Label();
+            Lbl_Hour_From.Text = "Hour";
+            Lbl_Hour_From.Size = new Size(48, 16);
+            Lbl_Hour_From.Location = new Point(87, 60);
+            this.Controls.Add(Lbl_Hour_From);
+
+            Label Lbl_Minute_From = new Label();
+            Lbl_Minute_From.Text = "Minute";
+            Lbl_Minute_From.Size = new Size(48, 16);
+            Lbl_Minute_From.Location = new Point(138, 60);
+            this.Controls.Add(Lbl_Minute_From);
 
             Label Lbl_To = new Label();
-            Lbl_To.Text = "Minute";
-            Lbl_To.Size = new Size(48, 16);
-            Lbl_To.Location = new Point(138, 60);
+            Lbl_To.Text = "To";
+            Lbl_To.Size = new Size(18, 16);
+            Lbl_To.Location = new Point(220, 60);
             this.Controls.Add(Lbl_To);
 
-            Label Lbl_From2 = new Label();
-            Lbl_From2.Text = "To";
-            Lbl_From2.Size = new Size(18, 16);
-            Lbl_From2.Location = new Point(220, 60);
-            this.Controls.Add(Lbl_From2);
+            Label Lbl_Hour_To = new Label();
+            Lbl_Hour_To.Text = "Hour";
+            Lbl_Hour_To.Size = new Size(48, 16);
+            Lbl_Hour_To.Location = new Point(272, 60);
+            this.Controls.Add(Lbl_Hour_To);
 
-            Label Lbl_To2 = new Label();
-            Lbl_To2.Text = "Hour";
-            Lbl_To2.Size = new Size(48, 16);
-            Lbl_To2.Location = new Point(272, 60);
-            this.Controls.Add(Lbl_To2);
+            Label Lbl_Minute_To = new Label();
+            Lbl_Minute_To.Text = "Minute";
+            Lbl_Minute_To.Size = new Size(48, 16);
+            Lbl_Minute_To.Location = new Point(328, 60);
+            this.Controls.Add(Lbl_Minute_To);
 
-            Label Lbl_To3 = new Label();
-            Lbl_To3.Text = "Minute";
-            Lbl_To3.Size = new Size(48, 16);
-            Lbl_To3.Location = new Point(328, 60);
-            this.Controls.Add(Lbl_To3);
+            Label Lbl_Bool = new Label();
+            Lbl_Bool.Text = "Boolean";
+            Lbl_Bool.Size = new Size(55, 16);
+            Lbl_Bool.Location = new Point(470, 60);
+            this.Controls.Add(Lbl_Bool);
 
-            Label Lbl_To4 = new Label();
-            Lbl_To4.Text = "Boolean";
-            Lbl_To4.Size = new Size(55, 16);
-            Lbl_To4.Location = new Point(470, 60);
-            this.Controls.Add(Lbl_To4);
+            Label Lbl_Int = new Label();
+            Lbl_Int.Text = "Integer";
+            Lbl_Int.Size = new Size(54, 16);
+            Lbl_Int.Location = new Point(540, 60);
+            this.Controls.Add(Lbl_Int);
 
-            Label Lbl_To5 = new Label();
-            Lbl_To5.Text = "Integer";
-            Lbl_To5.Size = new Size(54, 16);
-            Lbl_To5.Location = new Point(540, 60);
-            this.Controls.Add(Lbl_To5);
-
-            Label Lbl_To6 = new Label();
-            Lbl_To6.Text = "Real";
-            Lbl_To6.Size = new Size(39, 16);
-            Lbl_To6.Location = new Point(620, 60);
-            this.Controls.Add(Lbl_To6);
+            Label Lbl_Real = new Label();
+            Lbl_Real.Text = "Real";
+            Lbl_Real.Size = new Size(39, 16);
+            Lbl_Real.Location = new Point(620, 60);
+            this.Controls.Add(Lbl_Real);
 
             Btn_CopyFrom = new System.Windows.Forms.Button();
             Btn_CopyFrom.Text = "Copy from";
@@ -375,36 +374,36 @@ namespace Schedule_in_PC
         {
             // This handler is shared by all fifteen end-hour boxes, so the row is found by
             // matching the sender. If nothing matches, row 0 is used.
-            int sc = 0;
+            int row = 0;
             for (int i = 0; i < PSNUM; i++)
             {
                 if (((ComboBox)o).Equals(PS_Hour_To[i]))
                 {
-                    sc = i;
+                    row = i;
                     break;
                 }
             }
             // Picking hour 24 shrinks the end-minute list to the single item "0", so 24:00 is the
             // latest end time that can be chosen. The Count > 1 test keeps this from re-running
             // when 24 is chosen again.
-            if (PS_Hour_To[sc].Text == "24")
+            if (PS_Hour_To[row].Text == "24")
             {
-                if (PS_Minute_To[sc].Items.Count > 1)
+                if (PS_Minute_To[row].Items.Count > 1)
                 {
-                    PS_Minute_To[sc].Items.Clear();
-                    PS_Minute_To[sc].Items.Add("0");
-                    PS_Minute_To[sc].Text = "0";
+                    PS_Minute_To[row].Items.Clear();
+                    PS_Minute_To[row].Items.Add("0");
+                    PS_Minute_To[row].Text = "0";
                 }
             }
             else
             {
                 // A one-item list can only come from the 24 branch, so adding 1..59 after the kept
                 // "0" restores the full 0..59 list and keeps item index equal to the minute value.
-                if (PS_Minute_To[sc].Items.Count == 1)
+                if (PS_Minute_To[row].Items.Count == 1)
                 {
                     for (int i = 1; i < 60; i++)
                     {
-                        PS_Minute_To[sc].Items.Add(i.ToString());
+                        PS_Minute_To[row].Items.Add(i.ToString());
                     }
                 }
             }
@@ -459,12 +458,11 @@ namespace Schedule_in_PC
         /// </summary>
         private void Btn_Save_Click(object sender, System.EventArgs e)
         {
-            string my_message1 = "Save";
-            string my_message2 = "Are you sure to save and exit?";
-            DialogResult My_Result;
-            My_Result = MessageBox.Show(my_message2, my_message1, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1);
+            string message = "Are you sure to save and exit?";
+            string caption = "Save";
+            DialogResult result = MessageBox.Show(message, caption, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1);
 
-            if (My_Result == DialogResult.Yes)
+            if (result == DialogResult.Yes)
             {
                 // Err_Save_Setting returns true on the first bad number. The dialog then stays
                 // open with the field focused. Rows checked before the error have already been
