@@ -104,7 +104,7 @@ namespace Schedule_in_PC
                     // The index is the digit that ends the control name minus '0': "RBS_3" gives
                     // 3. Renaming a button to end in anything but a single digit 0-4 breaks this
                     // and every array lookup below.
-                    Season_Index = (byte)(rbtn.Name[rbtn.Name.Length - 1] - 48);
+                    Season_Index = rbtn.Name[rbtn.Name.Length - 1] - '0';
                 }
             }
 
@@ -112,7 +112,7 @@ namespace Schedule_in_PC
             {
                 if (rbtn.Checked == true)
                 {
-                    Schedule_Index = (byte)(rbtn.Name[rbtn.Name.Length - 1] - 48);
+                    Schedule_Index = rbtn.Name[rbtn.Name.Length - 1] - '0';
                 }
             }
 
@@ -149,7 +149,7 @@ namespace Schedule_in_PC
             {
                 if (rbtn.Checked == true)/*確認哪一個被按到，Season*/
                 {
-                    Sea_Source_Index = (byte)(rbtn.Name[rbtn.Name.Length - 1] - 48);
+                    Sea_Source_Index = rbtn.Name[rbtn.Name.Length - 1] - '0';
                 }
             }
 
@@ -173,7 +173,7 @@ namespace Schedule_in_PC
             {
                 if (rbtn.Checked == true)/*確認哪一個被按到，Schedule*/
                 {
-                    Sch_Source_Index = (byte)(rbtn.Name[rbtn.Name.Length - 1] - 48);
+                    Sch_Source_Index = rbtn.Name[rbtn.Name.Length - 1] - '0';
                 }
             }
             //---Change controll setting---//

@@ -396,7 +396,7 @@ namespace Schedule_in_PC
 			Button button = (Button)sender;
 			// The schedule index comes from the last character of the button name, so Btn_Sch1 is
 			// 0 and Btn_Sch5 is 4. The names must keep a single trailing digit.
-			int location = (int)((byte)button.Name[button.Name.Length - 1] - '0' - 1);
+			int location = button.Name[button.Name.Length - 1] - '0' - 1;
 			Period_Setting period_setting_page = new Period_Setting(location);
 			if (period_setting_page.ShowDialog() == DialogResult.Yes)
 			{
@@ -1427,7 +1427,7 @@ namespace Schedule_in_PC
 					Write_ByteBuffer(schedule[sch].m_Season[sea].m_Special_Day.m_iPS[i] + 1, false);
 					Write_ByteBuffer(schedule[sch].m_Season[sea].m_Special_Day.m_Date[i].Year, false);
 					Write_ByteBuffer(schedule[sch].m_Season[sea].m_Special_Day.m_Date[i].Month, false);
-					Write_ByteBuffer(schedule[sch].m_Season[sea].m_Special_Day.m_Date[i].Day, (i == 49 ? true : false));
+					Write_ByteBuffer(schedule[sch].m_Season[sea].m_Special_Day.m_Date[i].Day, i == 49);
 				}
 			}
 		}
@@ -1757,7 +1757,7 @@ namespace Schedule_in_PC
 					{
 						// A schedule counts as used if any one of its periods is checked. Used is
 						// reset after each schedule.
-						case (0): Used |= schedule[sch].m_Season[sea].m_PS[PS_index].m_bCheck_Period[period_index] = (int)(value[count][0]) == enable; break;
+						case (0): Used |= schedule[sch].m_Season[sea].m_PS[PS_index].m_bCheck_Period[period_index] = value[count][0] == enable; break;
 						case (1): schedule[sch].m_Season[sea].m_PS[PS_index].m_iHour_From[period_index] = Byte_To_Int(value[count]); break;
 						case (2): schedule[sch].m_Season[sea].m_PS[PS_index].m_iMinute_From[period_index] = Byte_To_Int(value[count]); break;
 						case (3): schedule[sch].m_Season[sea].m_PS[PS_index].m_iHour_To[period_index] = Byte_To_Int(value[count]); break;
@@ -2685,7 +2685,7 @@ namespace Schedule_in_PC
 										}
 										// The shared date is taken from the group's first slot. It
 										// is shown with a year only for a fixed-year season.
-										ans = ans + "[" + string.Format("{0}", Date_Proc(schedule[sch].m_Season[sea].m_Special_Day.m_Date[sameday[i][0]], !schedule[sch].m_Season[sea].m_bEveryYear)) + "].";
+										ans = ans + "[" + Date_Proc(schedule[sch].m_Season[sea].m_Special_Day.m_Date[sameday[i][0]], !schedule[sch].m_Season[sea].m_bEveryYear) + "].";
 										Err_Msg_Temp.Add(ans);
 									}
 								}
@@ -2834,10 +2834,10 @@ namespace Schedule_in_PC
 			// at position 2 is stored as 13 + 2 = 15.
 			out_text[index] = (byte)(13 + (index % 128));
 			index++;
-			out_text[index++] = (byte)0;
+			out_text[index++] = 0;
 			out_text[index] = (byte)(10 + (index % 128));
 			index++;
-			out_text[index++] = (byte)0;
+			out_text[index++] = 0;
 			// Encode last IP
 			int i;
 			for (i = 0; i < encode_source.Length * 2; i++)
@@ -2921,7 +2921,7 @@ namespace Schedule_in_PC
 
 			schedule[i].m_bTotalEnable = Check_Sch_En.Checked;
 			// Any text other than "ON" is stored as false.
-			schedule[i].m_bBoolean = Cbo_Dv.Text == "ON" ? true : false;
+			schedule[i].m_bBoolean = Cbo_Dv.Text == "ON";
 
 			// Handle value overflow
 			if (Text_Integer.Text == "") schedule[i].m_iInteger = 0;
@@ -3442,16 +3442,16 @@ namespace Schedule_in_PC
 			}
 
 			// TotalSendBuffer
-			m_TotalSendBuffer = new byte[(long)TotalSize];
+			m_TotalSendBuffer = new byte[TotalSize];
 			// CRCBuffer, 2 is for CRC
 			m_CrcBuffer = new byte[PacketNum, 2];
 
 			// Set all CRC from element
-			for (long i = 0; i < (long)PacketNum; i++)
+			for (long i = 0; i < PacketNum; i++)
 			{
 				// Only the last packet may be shorter than SENDBUFFSIZE. Its CRC is computed over
 				// just the bytes it actually holds.
-				byte[] element = Generate_FullElementBuffer(b_buf, (int)i, i == (long)(PacketNum - 1));
+				byte[] element = Generate_FullElementBuffer(b_buf, (int)i, i == PacketNum - 1);
 				CRC.Check_Sum(element.Length, element, out m_CrcBuffer[i, 0], out m_CrcBuffer[i, 1]);
 			}
 
@@ -3598,10 +3598,10 @@ namespace Schedule_in_PC
 			byte[] Prev = new byte[6];
 			// A fetch request sends a file size of zero in the same six-byte layout as a send. The
 			// CRC still covers the password and the controller's four bytes.
-			Prev[0] = (byte)(0);
-			Prev[1] = (byte)(0);
-			Prev[2] = (byte)(0);
-			Prev[3] = (byte)(0);
+			Prev[0] = 0;
+			Prev[1] = 0;
+			Prev[2] = 0;
+			Prev[3] = 0;
 			byte[] preReq = {	temp, temp2, m_RecvBuffer[0],
 								0, 0, 0, 0,
 								m_RecvBuffer[1], m_RecvBuffer[2], m_RecvBuffer[3],
@@ -3660,7 +3660,7 @@ namespace Schedule_in_PC
 			TotalSize = (uint)FileSize + PacketNum * 2; // 2 is for CRC
 			RecvBytes = 0;
 			// TotalSendBuffer
-			m_TotalSendBuffer = new byte[(long)TotalSize];
+			m_TotalSendBuffer = new byte[TotalSize];
 
 			// Show progress
 			Thread thread = new Thread(new ThreadStart(Thread_Show_RecvProgress));
@@ -3681,16 +3681,16 @@ namespace Schedule_in_PC
 					m_CrcBuffer = new byte[PacketNum, 2];
 
 					// Set all CRC from element
-					for (int i = 0; i < (long)PacketNum; i++)
+					for (int i = 0; i < PacketNum; i++)
 					{
 						// CRCs are recomputed from the received data, packet by packet, using the
 						// same split as the sender.
-						byte[] element = Generate_FullElementBuffer(m_TotalSendBuffer, i, i == (long)(PacketNum - 1));
+						byte[] element = Generate_FullElementBuffer(m_TotalSendBuffer, i, i == PacketNum - 1);
 						CRC.Check_Sum(element.Length, element, out m_CrcBuffer[i, 0], out m_CrcBuffer[i, 1]);
 					}
 
 					bool Right = true;
-					for (int i = 0; i < (long)PacketNum; i++)
+					for (int i = 0; i < PacketNum; i++)
 					{
 						// The CRC for packet i sits at FileSize + 2 * i. For a 4500-byte file,
 						// packet 2's CRC is at bytes 4504 and 4505.

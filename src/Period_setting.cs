@@ -279,7 +279,7 @@ namespace Schedule_in_PC
                 // 24:00 becomes index 0 of the single-item list.
                 PS_Hour_To[i].SelectedIndex = for_return.m_iHour_To[i];
                 PS_Minute_To[i].SelectedIndex = for_return.m_iMinute_To[i];
-                PS_Bool[i].Text = for_return.m_bBoolean[i] == true ? "ON" : "OFF";
+                PS_Bool[i].Text = for_return.m_bBoolean[i] ? "ON" : "OFF";
                 PS_Int[i].Text = Convert.ToString(for_return.m_iInteger[i]);
                 PS_Real[i].Text = Convert.ToString(for_return.m_dReal[i]);
             }
@@ -299,7 +299,7 @@ namespace Schedule_in_PC
                 for_return.m_iMinute_From[i] = PS_Minute_From[i].SelectedIndex;
                 for_return.m_iHour_To[i] = PS_Hour_To[i].SelectedIndex;
                 for_return.m_iMinute_To[i] = PS_Minute_To[i].SelectedIndex;
-                for_return.m_bBoolean[i] = PS_Bool[i].Text == "ON" ? true : false;
+                for_return.m_bBoolean[i] = PS_Bool[i].Text == "ON";
                 // Input is parsed with the current culture, so the accepted decimal separator and
                 // digit grouping depend on the machine's regional settings.
                 try
