@@ -593,8 +593,7 @@ namespace Schedule_in_PC
 		protected override void OnPaint(PaintEventArgs e)
 		{
 			base.OnPaint(e);
-			Point p = this.Location;
-			_X = p.X;
+			_X = this.Location.X;
 			_Y = this.Location.Y;
 			// Lines are redrawn on every paint on the detail page, because they are drawn straight
 			// onto the form instead of through controls.
@@ -684,8 +683,7 @@ namespace Schedule_in_PC
 			// Create Target Buttom
 			_Width = this.Width;
 			_Height = this.Height;
-			Point p = this.Location;
-			_X = p.X;
+			_X = this.Location.X;
 			_Y = this.Location.Y;
 			Btn_Target = new Button[10];
 			Font F = new Font(new Button().Font.FontFamily, 20, FontStyle.Regular);
@@ -1497,13 +1495,11 @@ namespace Schedule_in_PC
 			if (i_value != 0) for (digit = 0; i_value / pow(10, digit) > 0; digit++) ;
 			else digit = 1;
 
-			byte pump;
 			for (int i = digit - 1; i > -1; i--)
 			{
 				// Emits digits from most significant down. For 305 this gives '3', '0', '5', then
 				// either ',' or CRLF depending on EndLine.
-				pump = (byte)((i_value / pow(10, i)) % 10 + '0');
-				b_buf[pos_to_write++] = pump;
+				b_buf[pos_to_write++] = (byte)((i_value / pow(10, i)) % 10 + '0');
 			}
 
 			if (EndLine)
@@ -2802,7 +2798,6 @@ namespace Schedule_in_PC
 			string encrypt = path + "\\Schedule_info.bin";
 
 			// Encryt text
-			byte[] pump = null;
 			byte[] encode_source = null, new_source = null, encode_pwd_source = null, new_source_pwd = null;
 			byte[] out_text = null;
 			if (PAC_info.Last_IP == null || PAC_info.Last_Pwd == null)
@@ -3827,11 +3822,10 @@ namespace Schedule_in_PC
 				RememberPassword = PAC_info.m_bRemember_Password;
 				return false;
 			}
-			string CorrectIP = info.for_return_IP;
 
 			// Input format abort
 			IPAddress Address;
-			if (!IPAddress.TryParse(CorrectIP, out Address))
+			if (!IPAddress.TryParse(info.for_return_IP, out Address))
 			{
 				MessageBox.Show("IP format error.");
 				Pwd = "";

@@ -124,8 +124,7 @@ namespace Schedule_in_PC
 				// Per-setting and enabled/disabled counts start from the saved data here; every
 				// later edit adjusts them step by step.
 				++Sch_Day_Num[for_return.m_iPS[i]];
-				string List_Add = List_text (i);
-				this.List_DayList.Items.Add (List_Add);
+				this.List_DayList.Items.Add (List_text (i));
 				if (for_return.m_bCheck_Date[i])
 					++ this.En_Dis[0];
 			}
@@ -456,8 +455,7 @@ namespace Schedule_in_PC
 				case SortMode.No:
 					for (int i = 0; i < DateCount; ++i)
 					{
-						string List_Add = List_text (i);
-						this.List_DayList.Items[i] = List_Add;
+						this.List_DayList.Items[i] = List_text (i);
 					}
 					break;
 				case SortMode.Enable:
@@ -469,13 +467,11 @@ namespace Schedule_in_PC
 					int index = 0;
 					for (int i = 0; i < itemp.Length; ++i)
 					{
-						string List_Add = List_text (itemp[i]);
-						this.List_DayList.Items[index++] = List_Add;
+						this.List_DayList.Items[index++] = List_text (itemp[i]);
 					}
 					for (int i = 0; i < itemp2.Length; ++ i)
 					{
-						string List_Add = List_text (itemp2[i]);
-						this.List_DayList.Items[index++] = List_Add;
+						this.List_DayList.Items[index++] = List_text (itemp2[i]);
 					}
 
 					this.list_can_trigger = true;
@@ -484,8 +480,7 @@ namespace Schedule_in_PC
 					this.SortByDate ();
 					for (int i = 0; i < itemp.Length; ++ i)
 					{
-						string List_Add = List_text (itemp[i]);
-						this.List_DayList.Items[i] = List_Add;
+						this.List_DayList.Items[i] = List_text (itemp[i]);
 					}
 					break;
 				case SortMode.Schedule_No:
@@ -497,8 +492,7 @@ namespace Schedule_in_PC
 					{
 						for (int i = 0; i < iitemp[p].Length; ++ i)
 						{
-							string List_Add = List_text (iitemp[p][i]);
-							this.List_DayList.Items[index++] = List_Add;
+							this.List_DayList.Items[index++] = List_text (iitemp[p][i]);
 						}
 					}
 					this.list_can_trigger = true;
@@ -883,10 +877,9 @@ namespace Schedule_in_PC
 			// "05."; GetNo and the selection handler read those two characters back, so this
 			// prefix must stay first and two digits wide, which holds while MaxDateNum stays under
 			// 100.
-			string List_Add = (No + 1).ToString ("00") + ".        " +
+			return (No + 1).ToString ("00") + ".        " +
 										  (for_return.m_bCheck_Date [No] ? "*" : "-") + "         " + (this.Every_Year ? "  " : "") + Form1.Date_Proc (for_return.m_Date [No], !this.Every_Year) + 
 										  "            " + (this.Every_Year ? "   " : "") + (string)comboBox1.Items [Index];
-			return List_Add;
 		}
 
 		/// <summary>
