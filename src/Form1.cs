@@ -1413,9 +1413,8 @@ namespace Schedule_in_PC
 					b_buf[pos_to_write++] = (byte)'0';
 					b_buf[pos_to_write++] = (byte)',';
 					b_buf[pos_to_write++] = (byte)'0';
-					// Only slot 49, the last of MaxDateNum, ends the line. Every other slot ends
-					// with a comma.
-					if (i != 49) b_buf[pos_to_write++] = (byte)',';
+					// Only the last slot ends the line. Every other slot ends with a comma.
+					if (i != MaxDateNum - 1) b_buf[pos_to_write++] = (byte)',';
 					else { b_buf[pos_to_write++] = (byte)'\r'; b_buf[pos_to_write++] = (byte)'\n'; }
 				}
 				else
@@ -1425,7 +1424,7 @@ namespace Schedule_in_PC
 					Write_ByteBuffer(schedule[sch].m_Season[sea].m_Special_Day.m_iPS[i] + 1, false);
 					Write_ByteBuffer(schedule[sch].m_Season[sea].m_Special_Day.m_Date[i].Year, false);
 					Write_ByteBuffer(schedule[sch].m_Season[sea].m_Special_Day.m_Date[i].Month, false);
-					Write_ByteBuffer(schedule[sch].m_Season[sea].m_Special_Day.m_Date[i].Day, i == 49);
+					Write_ByteBuffer(schedule[sch].m_Season[sea].m_Special_Day.m_Date[i].Day, i == MaxDateNum - 1);
 				}
 			}
 		}
@@ -1454,8 +1453,8 @@ namespace Schedule_in_PC
 						b_buf[pos_to_write++] = (schedule[sch].m_Season[sea].m_PS[PS_index].m_bBoolean[period_index] ? (byte)'1' : (byte)'0');
 						b_buf[pos_to_write++] = (byte)',';
 						Write_ByteBuffer(schedule[sch].m_Season[sea].m_PS[PS_index].m_iInteger[period_index], false);
-						// Period 14 is the last of PSNUM, so its real value closes the line.
-						if (period_index != 14)
+						// The last period's real value closes the line.
+						if (period_index != PSNUM - 1)
 						{
 							Write_ByteBuffer(schedule[sch].m_Season[sea].m_PS[PS_index].m_dReal[period_index].ToString(CultureInfo.InvariantCulture) + ",");
 						}

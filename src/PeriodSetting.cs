@@ -5,7 +5,7 @@ namespace Schedule_in_PC
 {
     /// <summary>
     /// Parallel fixed-size arrays: index i across every array describes the same period, so all
-    /// must stay 15 long and be updated together.
+    /// must stay Form1.PSNUM long and be updated together.
     /// </summary>
     public class PeriodSetting
     {
@@ -29,23 +29,23 @@ namespace Schedule_in_PC
 
         public PeriodSetting()
         {
-            m_bCheck_Period = new bool[15];
+            m_bCheck_Period = new bool[Form1.PSNUM];
 
-            m_iHour_From = new Int32[15];
-            m_iMinute_From = new Int32[15];
-            m_iHour_To = new Int32[15];
-            m_iMinute_To = new Int32[15];
+            m_iHour_From = new Int32[Form1.PSNUM];
+            m_iMinute_From = new Int32[Form1.PSNUM];
+            m_iHour_To = new Int32[Form1.PSNUM];
+            m_iMinute_To = new Int32[Form1.PSNUM];
 
-            m_bBoolean = new bool[15];
-            m_iInteger = new Int32[15];
-            m_dReal = new double[15];
+            m_bBoolean = new bool[Form1.PSNUM];
+            m_iInteger = new Int32[Form1.PSNUM];
+            m_dReal = new double[Form1.PSNUM];
 
-            m_bErrPer = new bool[15];
+            m_bErrPer = new bool[Form1.PSNUM];
 
             m_bUsed = false;
 
             // Redundant with the zero defaults of new arrays, but keeps every slot visibly reset.
-            for (int i = 0; i < 15; i++)
+            for (int i = 0; i < Form1.PSNUM; i++)
             {
                 m_bCheck_Period[i] = false;
 
@@ -62,25 +62,25 @@ namespace Schedule_in_PC
 
         /// <summary>
         /// Deep copy: fresh arrays are allocated and filled element by element, so editing the copy
-        /// never touches Sample. Sample must be non-null with arrays at least 15 long, or this
-        /// throws.
+        /// never touches Sample. Sample must be non-null with arrays at least Form1.PSNUM long, or
+        /// this throws.
         /// </summary>
         public PeriodSetting(PeriodSetting Sample)
         {
-            m_bCheck_Period = new bool[15];
+            m_bCheck_Period = new bool[Form1.PSNUM];
             
-            m_iHour_From = new Int32[15];
-            m_iMinute_From = new Int32[15];
-            m_iHour_To = new Int32[15];
-            m_iMinute_To = new Int32[15];
+            m_iHour_From = new Int32[Form1.PSNUM];
+            m_iMinute_From = new Int32[Form1.PSNUM];
+            m_iHour_To = new Int32[Form1.PSNUM];
+            m_iMinute_To = new Int32[Form1.PSNUM];
 
-            m_bBoolean = new bool[15];
-            m_iInteger = new Int32[15];
-            m_dReal = new double[15];
+            m_bBoolean = new bool[Form1.PSNUM];
+            m_iInteger = new Int32[Form1.PSNUM];
+            m_dReal = new double[Form1.PSNUM];
 
-            m_bErrPer = new bool[15];
+            m_bErrPer = new bool[Form1.PSNUM];
 
-            for (int i = 0; i < 15; i++)
+            for (int i = 0; i < Form1.PSNUM; i++)
             {
                 m_bCheck_Period[i] = Sample.m_bCheck_Period[i];
 
