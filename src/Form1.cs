@@ -52,7 +52,7 @@ namespace Schedule_in_PC
 		private DateTime		To = default(DateTime);
 
 		// File IO
-		FileStream				my;
+		FileStream				write_stream;
 		StreamReader			sr;
 		int						pos_to_write = 0;
 		int						pos_to_read = 0;
@@ -1255,7 +1255,7 @@ namespace Schedule_in_PC
 			try
 			{
 				file_name = saveFileDialog1.FileName.EndsWith(".txt") ? saveFileDialog1.FileName : saveFileDialog1.FileName + ".txt";
-				my = new FileStream(file_name, FileMode.Create);
+				write_stream = new FileStream(file_name, FileMode.Create);
 			}
 			catch (IOException)
 			{
@@ -1276,7 +1276,7 @@ namespace Schedule_in_PC
 
 			Write_BufferToFile();
 
-			my.Close();
+			write_stream.Close();
 			MessageBox.Show("Saving complete.");
 		}
 
@@ -1472,11 +1472,11 @@ namespace Schedule_in_PC
 			// Text is converted to the system default code page, so files round-trip only on
 			// machines with the same code page. Read_Total decodes with Encoding.Default for the
 			// same reason.
-			byte[] temp1 = System.Text.Encoding.Unicode.GetBytes(text);
-			byte[] temp2 = System.Text.Encoding.Convert(System.Text.Encoding.Unicode, System.Text.Encoding.Default, temp1);
+			byte[] unicode_bytes = System.Text.Encoding.Unicode.GetBytes(text);
+			byte[] default_bytes = System.Text.Encoding.Convert(System.Text.Encoding.Unicode, System.Text.Encoding.Default, unicode_bytes);
 
-			for (int i = 0; i < temp2.Length; i++)
-				b_buf[pos_to_write++] = temp2[i];
+			for (int i = 0; i < default_bytes.Length; i++)
+				b_buf[pos_to_write++] = default_bytes[i];
 		}
 
 		private void Write_ByteBuffer(int i_value, bool EndLine)
@@ -1524,7 +1524,7 @@ namespace Schedule_in_PC
 		private void Write_BufferToFile()
 		{
 			for (int i = 0; i < pos_to_write; i++)
-				my.WriteByte(b_buf[i]);
+				write_stream.WriteByte(b_buf[i]);
 			Clear_ByteBuffer();
 		}
 
@@ -1770,10 +1770,10 @@ namespace Schedule_in_PC
 
 		private void Read_FileToBuffer()
 		{
-			FileStream my = new FileStream(openFileDialog1.FileName, FileMode.Open);
+			FileStream read_stream = new FileStream(openFileDialog1.FileName, FileMode.Open);
 			// At most b_buf.Length bytes are read, so a larger file is cut off at that point.
-			my.Read(b_buf, 0, b_buf.Length);
-			my.Close();
+			read_stream.Read(b_buf, 0, b_buf.Length);
+			read_stream.Close();
 		}
 
 		private int Str_To_Int(string text)
@@ -2877,15 +2877,15 @@ namespace Schedule_in_PC
 			}
 			catch (FormatException)
 			{
-				string temp = "Cannot convert default integer value of [" + schedule[sch].name + "].";
-				temp += "\nPlease check the format of default integer value.";
-				MessageBox.Show(temp);
+				string message = "Cannot convert default integer value of [" + schedule[sch].name + "].";
+				message += "\nPlease check the format of default integer value.";
+				MessageBox.Show(message);
 			}
 			catch (OverflowException)
 			{
-				string temp = "Default integer value of [" + schedule[sch].name + "] overflows.";
-				temp += string.Format("\nPlease ensure integer value is between {0} and {1}.", Int32.MinValue, Int32.MaxValue);
-				MessageBox.Show(temp);
+				string message = "Default integer value of [" + schedule[sch].name + "] overflows.";
+				message += string.Format("\nPlease ensure integer value is between {0} and {1}.", Int32.MinValue, Int32.MaxValue);
+				MessageBox.Show(message);
 			}
 		}
 
@@ -2897,15 +2897,15 @@ namespace Schedule_in_PC
 			}
 			catch (FormatException)
 			{
-				string temp = "Cannot convert default real value of [" + schedule[sch].name + "].";
-				temp += "\nPlease check the format of default real value.";
-				MessageBox.Show(temp);
+				string message = "Cannot convert default real value of [" + schedule[sch].name + "].";
+				message += "\nPlease check the format of default real value.";
+				MessageBox.Show(message);
 			}
 			catch (OverflowException)
 			{
-				string temp = "Default real value of [" + schedule[sch].name + "] overflows.";
-				temp += string.Format("\nPlease ensure real value is between {0} and {1}.", Double.MinValue, Double.MaxValue);
-				MessageBox.Show(temp);
+				string message = "Default real value of [" + schedule[sch].name + "] overflows.";
+				message += string.Format("\nPlease ensure real value is between {0} and {1}.", Double.MinValue, Double.MaxValue);
+				MessageBox.Show(message);
 			}
 		}
 
@@ -3399,31 +3399,31 @@ namespace Schedule_in_PC
 			SendBytes = 0;
 
 			// 1st Packet
-			byte temp = (byte)(Uint32Pwd & 0xFF);
-			byte temp2 = (byte)((Uint32Pwd >> 8) & 0xFF);
-			byte temp3 = (byte)((Uint32Pwd >> 16) & 0xFF);
-			byte temp4 = (byte)((Uint32Pwd >> 24) & 0xFF);
-			byte temp5 = (byte)(FileSize & 0xFF);
-			byte temp6 = (byte)((FileSize >> 8) & 0xFF);
-			byte temp7 = (byte)((FileSize >> 16) & 0xFF);
-			byte temp8 = (byte)((FileSize >> 24) & 0xFF);
+			byte Pwd_Byte0 = (byte)(Uint32Pwd & 0xFF);
+			byte Pwd_Byte1 = (byte)((Uint32Pwd >> 8) & 0xFF);
+			byte Pwd_Byte2 = (byte)((Uint32Pwd >> 16) & 0xFF);
+			byte Pwd_Byte3 = (byte)((Uint32Pwd >> 24) & 0xFF);
+			byte Size_Byte0 = (byte)(FileSize & 0xFF);
+			byte Size_Byte1 = (byte)((FileSize >> 8) & 0xFF);
+			byte Size_Byte2 = (byte)((FileSize >> 16) & 0xFF);
+			byte Size_Byte3 = (byte)((FileSize >> 24) & 0xFF);
 			byte[] Prev = new byte[6];
 			// The handshake CRC covers a twelve-byte block. It mixes the four password bytes, the
 			// four file-size bytes and the first four bytes the controller sent right after
 			// connecting. The interleaved order must match what the controller computes, or it
 			// will reject the request.
-			byte[] preReq = {	temp, temp2, m_RecvBuffer[0],
-								temp5, temp6, temp7, temp8,
+			byte[] preReq = {	Pwd_Byte0, Pwd_Byte1, m_RecvBuffer[0],
+								Size_Byte0, Size_Byte1, Size_Byte2, Size_Byte3,
 								m_RecvBuffer[1], m_RecvBuffer[2], m_RecvBuffer[3],
-								temp3, temp4												};
+								Pwd_Byte2, Pwd_Byte3												};
 
 			// Prev holds the file size in little-endian order followed by the two CRC bytes. It is
 			// kept after sending because the controller's six-byte final reply must match it
 			// exactly.
-			Prev[0] = temp5;
-			Prev[1] = temp6;
-			Prev[2] = temp7;
-			Prev[3] = temp8;
+			Prev[0] = Size_Byte0;
+			Prev[1] = Size_Byte1;
+			Prev[2] = Size_Byte2;
+			Prev[3] = Size_Byte3;
 			CRC.Check_Sum(preReq.Length, preReq, out Prev[4], out Prev[5]);
 			try
 			{
@@ -3584,10 +3584,10 @@ namespace Schedule_in_PC
 				return;
 			}
 
-			byte temp = (byte)(Uint32Pwd & 0xFF);
-			byte temp2 = (byte)((Uint32Pwd >> 8) & 0xFF);
-			byte temp3 = (byte)((Uint32Pwd >> 16) & 0xFF);
-			byte temp4 = (byte)((Uint32Pwd >> 24) & 0xFF);
+			byte Pwd_Byte0 = (byte)(Uint32Pwd & 0xFF);
+			byte Pwd_Byte1 = (byte)((Uint32Pwd >> 8) & 0xFF);
+			byte Pwd_Byte2 = (byte)((Uint32Pwd >> 16) & 0xFF);
+			byte Pwd_Byte3 = (byte)((Uint32Pwd >> 24) & 0xFF);
 
 			byte[] Prev = new byte[6];
 			// A fetch request sends a file size of zero in the same six-byte layout as a send. The
@@ -3596,10 +3596,10 @@ namespace Schedule_in_PC
 			Prev[1] = 0;
 			Prev[2] = 0;
 			Prev[3] = 0;
-			byte[] preReq = {	temp, temp2, m_RecvBuffer[0],
+			byte[] preReq = {	Pwd_Byte0, Pwd_Byte1, m_RecvBuffer[0],
 								0, 0, 0, 0,
 								m_RecvBuffer[1], m_RecvBuffer[2], m_RecvBuffer[3],
-								temp3, temp4												};
+								Pwd_Byte2, Pwd_Byte3												};
 			CRC.Check_Sum(preReq.Length, preReq, out Prev[4], out Prev[5]);
 			try
 			{
@@ -3763,14 +3763,14 @@ namespace Schedule_in_PC
 		private byte[] Generate_FullElementBuffer(byte[] buff, int index_2000, bool IsLast)
 		{
 			byte[] element;
-			int temp;
+			int length;
 			// The last packet holds the bytes after the full packets before it. For 4500 bytes that
 			// is 500, and for 4000 bytes it is a full 2000.
-			if (!IsLast) temp = SENDBUFFSIZE;
-			else temp = FileSize - index_2000 * SENDBUFFSIZE;
+			if (!IsLast) length = SENDBUFFSIZE;
+			else length = FileSize - index_2000 * SENDBUFFSIZE;
 
-			element = new byte[temp];
-			for (int i = 0; i < temp; i++)
+			element = new byte[length];
+			for (int i = 0; i < length; i++)
 				element[i] = buff[index_2000 * SENDBUFFSIZE + i];
 
 			return element;

@@ -54,7 +54,7 @@ namespace Schedule_in_PC
         {
             DeleForThread_1 threadFunc1 = new DeleForThread_1(ForClose);
             DeleForThread_2 threadFunc2 = new DeleForThread_2(ForSetProgressbar);
-            int percentage = 0, tmp_bt = -1;
+            int percentage = 0, last_bytes = -1;
 
             do
             {
@@ -66,24 +66,24 @@ namespace Schedule_in_PC
                 {
                     // Byte count unchanged since the last signal is taken as a stalled or finished
                     // transfer, so the dialog closes.
-                    if(tmp_bt == Form1.SendBytes)
+                    if(last_bytes == Form1.SendBytes)
                     {
                         this.BeginInvoke(threadFunc1);
                         return;
                     }
-                    tmp_bt = (int)Form1.SendBytes;
+                    last_bytes = (int)Form1.SendBytes;
                     // Integer percentage truncates: 512 of 1024 bytes gives 50; the loop ends only
                     // when it reaches exactly 100.
                     percentage = (int)(((float)(Form1.SendBytes ) / (float)Form1.TotalSize) * 100);
                 }
                 else
                 {
-                    if(tmp_bt == Form1.RecvBytes)
+                    if(last_bytes == Form1.RecvBytes)
                     {
                         this.BeginInvoke(threadFunc1);
                         return;
                     }
-                    tmp_bt = (int)Form1.RecvBytes;
+                    last_bytes = (int)Form1.RecvBytes;
                     percentage = (int)(((float)(Form1.RecvBytes) / (float)Form1.TotalSize) * 100);
                 }
 
