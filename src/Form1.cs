@@ -45,9 +45,9 @@ namespace Schedule_in_PC
 
 		// From Page
 		private string			Date_For_Show;
-		private int				Cbo_Sch_SelectedIndex;
-		private int				Cbo_Sea_SelectedIndex;
-		private int				Cbo_Day_SelectedIndex;
+		private int				Selected_Schedule;
+		private int				Selected_Season;
+		private int				Selected_Day;
 		private DateTime		From = default(DateTime);
 		private DateTime		To = default(DateTime);
 
@@ -347,7 +347,7 @@ namespace Schedule_in_PC
 				// special day. The current day is saved before the new one loads.
 				if (((RadioButton)o).Equals(Rad_Day[i]))
 				{
-					Cbo_Day_SelectedIndex = i;
+					Selected_Day = i;
 					break;
 				}
 			}
@@ -359,11 +359,11 @@ namespace Schedule_in_PC
 			Load_Day();
 			Refresh_Form_Title();
 
-			bool Is_Day3 = (Cbo_Day_SelectedIndex == 3);
+			bool Is_Day3 = (Selected_Day == 3);
 			Enable_State(schedule[Cur_Schedule].m_bTotalEnable, schedule[Cur_Schedule].m_Season[Cur_Season].m_bTotalEnable,
 				(Is_Day3) ? schedule[Cur_Schedule].m_Season[Cur_Season].m_Special_Day.m_bTotalEnable :
-							schedule[Cur_Schedule].m_Season[Cur_Season].m_Day[Cbo_Day_SelectedIndex].m_bTotalEnable);
-			Cur_Day = Cbo_Day_SelectedIndex;
+							schedule[Cur_Schedule].m_Season[Cur_Season].m_Day[Selected_Day].m_bTotalEnable);
+			Cur_Day = Selected_Day;
 		}
 
 		private void Button_Season_Click(object sender, EventArgs e)
@@ -373,7 +373,7 @@ namespace Schedule_in_PC
 			{
 				if (button.Equals(Btn_Sea[i]))
 				{
-					Cbo_Sea_SelectedIndex = i;
+					Selected_Season = i;
 					break;
 				}
 			}
@@ -385,10 +385,10 @@ namespace Schedule_in_PC
 			Load_Day();
 			Refresh_Form_Title();
 
-			Cur_Season = Cbo_Sea_SelectedIndex;
-			Enable_State(schedule[Cur_Schedule].m_bTotalEnable, schedule[Cur_Schedule].m_Season[Cbo_Sea_SelectedIndex].m_bTotalEnable,
-				(Cur_Day != 3) ? schedule[Cur_Schedule].m_Season[Cbo_Sea_SelectedIndex].m_Day[Cur_Day].m_bTotalEnable :
-								schedule[Cur_Schedule].m_Season[Cbo_Sea_SelectedIndex].m_Special_Day.m_bTotalEnable);
+			Cur_Season = Selected_Season;
+			Enable_State(schedule[Cur_Schedule].m_bTotalEnable, schedule[Cur_Schedule].m_Season[Selected_Season].m_bTotalEnable,
+				(Cur_Day != 3) ? schedule[Cur_Schedule].m_Season[Selected_Season].m_Day[Cur_Day].m_bTotalEnable :
+								schedule[Cur_Schedule].m_Season[Selected_Season].m_Special_Day.m_bTotalEnable);
 		}
 
 		private void Btn_Sch_Click(object sender, System.EventArgs e)
@@ -412,7 +412,7 @@ namespace Schedule_in_PC
 			if (Season_Date_Selection_From(ref From))
 			{
 				Lab_Date_From.Text = Date_For_Show;
-				schedule[Cbo_Sch_SelectedIndex].m_Season[Cbo_Sea_SelectedIndex].m_Date_From = From;
+				schedule[Selected_Schedule].m_Season[Selected_Season].m_Date_From = From;
 				m_bModified = true;
 			}
 		}
@@ -422,14 +422,14 @@ namespace Schedule_in_PC
 			if (Season_Date_Selection_To(ref To))
 			{
 				Lab_Date_To.Text = Date_For_Show;
-				schedule[Cbo_Sch_SelectedIndex].m_Season[Cbo_Sea_SelectedIndex].m_Date_To = To;
+				schedule[Selected_Schedule].m_Season[Selected_Season].m_Date_To = To;
 				m_bModified = true;
 			}
 		}
 
 		private void Btn_Date_Click(object sender, System.EventArgs e)
 		{
-			int i = Cbo_Sch_SelectedIndex, j = Cbo_Sea_SelectedIndex;
+			int i = Selected_Schedule, j = Selected_Season;
 			Holiday3 holiday = new Holiday3(!schedule[i].m_Season[j].m_bEveryYear,
 											schedule[i].m_Season[j].m_Date_From,
 											schedule[i].m_Season[j].m_Date_To,
@@ -461,7 +461,7 @@ namespace Schedule_in_PC
 			// Ignored during programmatic updates, so loading data does not mark it modified.
 			if (!event_trigger) return;
 			m_bModified = true;
-			schedule[Cbo_Sch_SelectedIndex].m_bTotalEnable = Check_Sch_En.Checked;
+			schedule[Selected_Schedule].m_bTotalEnable = Check_Sch_En.Checked;
 			Enable_State(Check_Sch_En.Checked, Check_Sea_En.Checked, Check_Day_En.Checked);
 		}
 
@@ -469,7 +469,7 @@ namespace Schedule_in_PC
 		{
 			if (!event_trigger) return;
 			m_bModified = true;
-			schedule[Cbo_Sch_SelectedIndex].m_Season[Cbo_Sea_SelectedIndex].m_bTotalEnable = Check_Sea_En.Checked;
+			schedule[Selected_Schedule].m_Season[Selected_Season].m_bTotalEnable = Check_Sea_En.Checked;
 			// " *" after a name marks an enabled item.
 			Btn_Sea[Cur_Season].Text = Target.m_Season_name[Cur_Season] + (schedule[Cur_Schedule].m_Season[Cur_Season].m_bTotalEnable ? " *" : "");
 			Enable_State(Check_Sch_En.Checked, Check_Sea_En.Checked, Check_Day_En.Checked);
@@ -479,7 +479,7 @@ namespace Schedule_in_PC
 		{
 			if (!event_trigger) return;
 			m_bModified = true;
-			int i = Cbo_Sch_SelectedIndex, j = Cbo_Sea_SelectedIndex;
+			int i = Selected_Schedule, j = Selected_Season;
 			schedule[i].m_Season[j].m_bEveryYear = Check_Sea_Ev.Checked;
 			Lab_Date_From.Text = Date_Proc(schedule[i].m_Season[j].m_Date_From, !Check_Sea_Ev.Checked);
 			Lab_Date_To.Text = Date_Proc(schedule[i].m_Season[j].m_Date_To, !Check_Sea_Ev.Checked);
@@ -491,17 +491,17 @@ namespace Schedule_in_PC
 			if (!event_trigger) return;
 			m_bModified = true;
 			int sch = Cur_Schedule, sea = Cur_Season;
-			if (Cbo_Day_SelectedIndex != 3)
+			if (Selected_Day != 3)
 			{
-				schedule[Cbo_Sch_SelectedIndex].m_Season[Cbo_Sea_SelectedIndex].m_Day[Cbo_Day_SelectedIndex].m_bTotalEnable = Check_Day_En.Checked;
+				schedule[Selected_Schedule].m_Season[Selected_Season].m_Day[Selected_Day].m_bTotalEnable = Check_Day_En.Checked;
 				// When enabled, the label shows the selected schedule's name, with " *" if that
 				// schedule has periods or " !!!" if it has none.
 				Rad_Day[Cur_Day].Text = Target.m_Day_name[Cur_Day] + (schedule[sch].m_Season[sea].m_Day[Cur_Day].m_bTotalEnable ? " (" + Target.m_PeriodSetting_name[schedule[sch].m_Season[sea].m_Day[Cur_Day].m_iPS] + (schedule[sch].m_Season[sea].m_PS[schedule[sch].m_Season[sea].m_Day[Cur_Day].m_iPS].m_bUsed ? " *" : " !!!") + ")" : "");
 			}
 			else
 			{
-				schedule[Cbo_Sch_SelectedIndex].m_Season[Cbo_Sea_SelectedIndex].m_Special_Day.m_bTotalEnable = Check_Day_En.Checked;
-				Rad_Day[Cbo_Day_SelectedIndex].Text = Target.m_Day_name[Cbo_Day_SelectedIndex] + (schedule[Cbo_Sch_SelectedIndex].m_Season[Cbo_Sea_SelectedIndex].m_Special_Day.m_bTotalEnable ? " *" : "");
+				schedule[Selected_Schedule].m_Season[Selected_Season].m_Special_Day.m_bTotalEnable = Check_Day_En.Checked;
+				Rad_Day[Selected_Day].Text = Target.m_Day_name[Selected_Day] + (schedule[Selected_Schedule].m_Season[Selected_Season].m_Special_Day.m_bTotalEnable ? " *" : "");
 			}
 			Enable_State(Check_Sch_En.Checked, Check_Sea_En.Checked, Check_Day_En.Checked);
 		}
@@ -572,9 +572,9 @@ namespace Schedule_in_PC
 				if (button.Equals(Btn_Target[i])) break;
 
 			// Initialize
-			Cbo_Sch_SelectedIndex = i;
-			Cbo_Sea_SelectedIndex = 0;
-			Cbo_Day_SelectedIndex = 0;
+			Selected_Schedule = i;
+			Selected_Season = 0;
+			Selected_Day = 0;
 
 			Refresh_UI_Page(ScreenState.Schedule_Info);
 			Load_Schedule();
@@ -584,9 +584,9 @@ namespace Schedule_in_PC
 			Cur_Day = 0;
 			Refresh_Form_Title();
 
-			// Cur_Schedule is set after Load_* runs, and these read the Cbo_*_SelectedIndex fields
+			// Cur_Schedule is set after Load_* runs, and these read the Selected_* fields
 			// instead.
-			Cur_Schedule = Cbo_Sch_SelectedIndex;
+			Cur_Schedule = Selected_Schedule;
 			Enable_State(schedule[i].m_bTotalEnable, schedule[i].m_Season[0].m_bTotalEnable, schedule[i].m_Season[0].m_Day[0].m_bTotalEnable);
 		}
 
@@ -1039,7 +1039,7 @@ namespace Schedule_in_PC
 
 			// Change
 			// Start From Btn_Cur_Season
-			Point head = new Point(Btn_Sea[Cbo_Sea_SelectedIndex].Location.X + Btn_Sea[Cbo_Sea_SelectedIndex].Width / 2, Btn_Sea[Cbo_Sea_SelectedIndex].Location.Y + Btn_Sea[Cbo_Sea_SelectedIndex].Height);
+			Point head = new Point(Btn_Sea[Selected_Season].Location.X + Btn_Sea[Selected_Season].Width / 2, Btn_Sea[Selected_Season].Location.Y + Btn_Sea[Selected_Season].Height);
 			// Two point to fixed1_up
 			Point chang2 = new Point(head.X, fixed1_up.Y);
 			// The connector runs from the selected season button down to the middle of the bar
@@ -1057,7 +1057,7 @@ namespace Schedule_in_PC
 
 			// Draw box on relative time
 			Rectangle rec1 = new Rectangle(Btn_Sea[Cur_Season].Location.X - 1, Btn_Sea[Cur_Season].Location.Y - 1, Btn_Sea[Cur_Season].Width + 2, Btn_Sea[Cur_Season].Height + 2);
-			Rectangle rec2 = new Rectangle(Btn_Sea[Cbo_Sea_SelectedIndex].Location.X - 1, Btn_Sea[Cbo_Sea_SelectedIndex].Location.Y - 1, Btn_Sea[Cbo_Sea_SelectedIndex].Width + 2, Btn_Sea[Cbo_Sea_SelectedIndex].Height + 2);
+			Rectangle rec2 = new Rectangle(Btn_Sea[Selected_Season].Location.X - 1, Btn_Sea[Selected_Season].Location.Y - 1, Btn_Sea[Selected_Season].Width + 2, Btn_Sea[Selected_Season].Height + 2);
 
 			Pen del_p = new Pen(this.BackColor, 2);
 			Pen draw_p = new Pen(Color.FromArgb(0, 153, 255), 2);
@@ -1200,7 +1200,7 @@ namespace Schedule_in_PC
 		private void Refresh_Season_State()
 		{
 			for (int i = 0; i < 5; i++)
-				Btn_Sea[i].Text = Target.m_Season_name[i] + (schedule[Cbo_Sch_SelectedIndex].m_Season[i].m_bTotalEnable ? " *" : "");
+				Btn_Sea[i].Text = Target.m_Season_name[i] + (schedule[Selected_Schedule].m_Season[i].m_bTotalEnable ? " *" : "");
 		}
 
 		private void Refresh_Form_Title()
@@ -1208,7 +1208,7 @@ namespace Schedule_in_PC
 			string str = "Schedule-Control Utility";
 			if (g_ScreenState == ScreenState.Schedule_Info)
 			{
-				int i = Cbo_Sch_SelectedIndex, j = Cbo_Sea_SelectedIndex, k = Cbo_Day_SelectedIndex;
+				int i = Selected_Schedule, j = Selected_Season, k = Selected_Day;
 				str = str + "                  " + schedule[i].name + " > " + Target.m_Season_name[j] + " > " + Target.m_Day_name[k];
 			}
 			this.Text = str;
@@ -2957,7 +2957,7 @@ namespace Schedule_in_PC
 		private void Load_Schedule()
 		{
 			event_trigger = false;
-			int i = Cbo_Sch_SelectedIndex;
+			int i = Selected_Schedule;
 			Check_Sch_En.Text = schedule[i].name;
 			Check_Sch_En.Checked = schedule[i].m_bTotalEnable;
 			Cbo_Dv.Text = schedule[i].m_bBoolean ? "ON" : "OFF";
@@ -2971,8 +2971,8 @@ namespace Schedule_in_PC
 		private void Load_Season()
 		{
 			event_trigger = false;
-			int i = Cbo_Sch_SelectedIndex;
-			int j = Cbo_Sea_SelectedIndex;
+			int i = Selected_Schedule;
+			int j = Selected_Season;
 			Check_Sea_En.Text = Target.m_Season_name[j];
 			// Season 0 hides the date controls and the every-year box, and shows the "Always"
 			// label.
@@ -2993,7 +2993,7 @@ namespace Schedule_in_PC
 		private void Load_Day()
 		{
 			event_trigger = false;
-			int sch = Cbo_Sch_SelectedIndex, sea = Cbo_Sea_SelectedIndex, day = Cbo_Day_SelectedIndex;
+			int sch = Selected_Schedule, sea = Selected_Season, day = Selected_Day;
 			Check_Day_En.Text = Target.m_Day_name[day];
 
 			if (day != 3)
@@ -3046,7 +3046,7 @@ namespace Schedule_in_PC
 			}
 			else
 			{
-				int sch = Cbo_Sch_SelectedIndex, sea = Cbo_Sea_SelectedIndex, day = Cbo_Day_SelectedIndex;
+				int sch = Selected_Schedule, sea = Selected_Season, day = Selected_Day;
 				Button[] button = new Button[] { Btn_Sch1, Btn_Sch2, Btn_Sch3, Btn_Sch4,  Btn_Sch5 };
 				foreach (Button b in button)
 				{
