@@ -1657,9 +1657,9 @@ namespace Schedule_in_PC
 			}
 			else
 			{
-				int c = System.DateTime.Today.Year;
-				schedule[sch].m_Season[sea].m_Date_From = new DateTime(c, Byte_To_Int(value[1]), Byte_To_Int(value[2]));
-				schedule[sch].m_Season[sea].m_Date_To = new DateTime(c, Byte_To_Int(value[4]), Byte_To_Int(value[5]));
+				int this_year = System.DateTime.Today.Year;
+				schedule[sch].m_Season[sea].m_Date_From = new DateTime(this_year, Byte_To_Int(value[1]), Byte_To_Int(value[2]));
+				schedule[sch].m_Season[sea].m_Date_To = new DateTime(this_year, Byte_To_Int(value[4]), Byte_To_Int(value[5]));
 				schedule[sch].m_Season[sea].m_bEveryYear = true;
 			}
 		}
@@ -3760,18 +3760,18 @@ namespace Schedule_in_PC
 			}
 		}
 
-		private byte[] Generate_FullElementBuffer(byte[] buff, int index_2000, bool IsLast)
+		private byte[] Generate_FullElementBuffer(byte[] buff, int packet_index, bool IsLast)
 		{
 			byte[] element;
 			int length;
 			// The last packet holds the bytes after the full packets before it. For 4500 bytes that
 			// is 500, and for 4000 bytes it is a full 2000.
 			if (!IsLast) length = SENDBUFFSIZE;
-			else length = FileSize - index_2000 * SENDBUFFSIZE;
+			else length = FileSize - packet_index * SENDBUFFSIZE;
 
 			element = new byte[length];
 			for (int i = 0; i < length; i++)
-				element[i] = buff[index_2000 * SENDBUFFSIZE + i];
+				element[i] = buff[packet_index * SENDBUFFSIZE + i];
 
 			return element;
 		}
