@@ -3034,14 +3034,14 @@ namespace Schedule_in_PC
 			Cbo_Sch.Visible = !Enable;
 			label1.Visible = !Enable;
 
-			Button tmp = new Button();
+			Button default_button = new Button();
 			if (Enable == true)
 			{
 				Button[] button = new Button[] { Btn_Sch1, Btn_Sch2, Btn_Sch3, Btn_Sch4, Btn_Sch5 };
 				for (int i = 0; i < 5; i++)
 				{
-					button[i].ForeColor = tmp.ForeColor;
-					button[i].BackColor = tmp.BackColor;
+					button[i].ForeColor = default_button.ForeColor;
+					button[i].BackColor = default_button.BackColor;
 				}
 			}
 			else
@@ -3051,7 +3051,7 @@ namespace Schedule_in_PC
 				foreach (Button b in button)
 				{
 					b.ForeColor = Color.Black;
-					b.BackColor = tmp.BackColor;
+					b.BackColor = default_button.BackColor;
 				}
 				// The applied schedule's button is highlighted. All the other buttons are reset
 				// first.
